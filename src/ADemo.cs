@@ -183,7 +183,7 @@ public class ADemo : MonoBehaviour
             byte[] sendMAC = Encoding.Default.GetBytes(getUUID_key);
             sendMAC = API.RC4(sendMAC, origin_rc4_key);
             System.Net.WebClient wc1 = new System.Net.WebClient();
-            sendMAC = wc1.UploadData(API.SOLRITO + "/getuserkey", "POST", sendMAC);
+            sendMAC = wc1.UploadData(API.JXHOME + "/getuserkey", "POST", sendMAC);
             sendMAC = API.RC4(sendMAC, origin_rc4_key);
             string ss = System.Text.Encoding.UTF8.GetString(sendMAC).Replace("//", "/");
             worldKey = LitJson.JsonMapper.ToObject<GetUserKey_Data>(ss);
@@ -262,7 +262,7 @@ public class ADemo : MonoBehaviour
             b = API.RC4(b, origin_rc4_key);
 
             System.Net.WebClient wc = new System.Net.WebClient();
-            byte[] senddata = wc.UploadData(API.SOLRITO + "/Upqrcode", "POST", b);
+            byte[] senddata = wc.UploadData(API.JXHOME + "/Upqrcode", "POST", b);
 
             byte[] result_byte1 = API.RC4(senddata, origin_rc4_key);
             byte[] result_byte2 = API.RC4(result_byte1, ID_Key);
