@@ -68,6 +68,51 @@ public static class ZooHost
                 Engine.Frame();
                 Engine.Frame();
                 break;
+            case "click":
+                if (Find(rest) is GameObject clicked)
+                {
+                    UnityEngine.EventSystems.ExecuteEvents.Click(clicked);
+                    Engine.Frame();
+                }
+                break;
+            case "tap":
+                if (Find(rest) is GameObject tapped)
+                {
+                    FingerGestures.Tap(tapped);
+                    Engine.Run(2 * Engine.FrameTime);
+                }
+                break;
+            case "drag":
+                if (Find(words[1]) is GameObject dragged)
+                {
+                    var delta = new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
+                    if (dragged.transform is RectTransform)
+                    {
+                        UnityEngine.EventSystems.ExecuteEvents.Drag(dragged, delta);
+                        Engine.Run(6 * Engine.FrameTime);
+                    }
+                    else
+                    {
+                        FingerGestures.Drag(dragged, delta);
+                        Engine.Run((4 + Mathf.CeilToInt(delta.magnitude / 20f)) * Engine.FrameTime);
+                    }
+                }
+                break;
+            case "swipe":
+                FingerGestures.Swipe((FingerGestures.SwipeDirection)Enum.Parse(typeof(FingerGestures.SwipeDirection), words[1]));
+                Engine.Run(2 * Engine.FrameTime);
+                break;
+            case "card":
+                Vuforia.TrackerManager.SeeCard(words[1], words[2] == "found");
+                Engine.Frame();
+                break;
+            case "scan":
+                EasyCodeScanner.Decode(rest);
+                Engine.Frame();
+                break;
+            case "type":
+                if (Find(words[1]) is GameObject field) field.GetComponent<UnityEngine.UI.InputField>().text = rest.Substring(words[1].Length).Trim();
+                break;
             case "prefs":
                 foreach (var kv in PlayerPrefs.All()) Engine.Print("pref " + kv.Key + " = " + kv.Value.Substring(2));
                 break;
