@@ -13,7 +13,7 @@ public static class ZooHost
     {
         TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
         var settings = new Dictionary<string, string>();
-        foreach (string key in new[] { "ZOO_DATA", "ZOO_LANGUAGE", "ZOO_DEVICE" })
+        foreach (string key in new[] { "ZOO_DATA", "ZOO_LANGUAGE", "ZOO_DEVICE", "ZOO_NETWORK", "ZOO_LICENCE_SERVER" })
             if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable(key))) settings[key] = Environment.GetEnvironmentVariable(key);
         Run(input, Console.Out, settings);
         return 0;
@@ -43,6 +43,10 @@ public static class ZooHost
         if (settings.TryGetValue("ZOO_LANGUAGE", out string language))
             Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language, true);
         if (settings.TryGetValue("ZOO_DEVICE", out string device)) AndroidActivity.deviceId = device;
+        if (settings.TryGetValue("ZOO_NETWORK", out string network) && network == "none")
+            Application.internetReachability = NetworkReachability.NotReachable;
+        // The licence server: the one the setting names, else the loopback stand-in; never API.cs's own address.
+        API.JXHOME = settings.TryGetValue("ZOO_LICENCE_SERVER", out string server) ? server : new LicenceServer().Url;
     }
 
     /// <summary>The repository's Assets folder, looked for upwards from the program and the working folder.</summary>
