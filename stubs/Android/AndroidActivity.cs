@@ -9,8 +9,9 @@ namespace UnityEngine
     /// <summary>
     /// Calls that act print one line each. MakeToast prints `toast TEXT`. SavePhoto,
     /// RegisterCallBack, OpenSDK, CloseSDK, GetVerificationCode, SubmitVerificationCode, SendSMS
-    /// and TakePhoto print `java METHOD ARGS`, with the args joined by spaces. Nothing calls back
-    /// into Unity: there is no SMS service or camera behind them. The calls that return a value
+    /// and TakePhoto print `java METHOD ARGS`, with the args joined by spaces. There is no SMS
+    /// service behind the SDK calls: on the next frame the activity answers each to the method that
+    /// RegisterCallBack named with `METHOD: no SMS service`. The calls that return a value
     /// answer from the settings below and print nothing. Any other method is a NoSuchMethodError,
     /// as on the phone.
     /// </summary>
@@ -26,6 +27,8 @@ namespace UnityEngine
         public static string phoneNumber = "";
         /// <summary>Answered by GetBluetoothName; empty when the phone gives none.</summary>
         public static string bluetoothName = "";
+        static string callbackObject, callbackMethod;
+
         /// <summary>Free memory in bytes, answered by getAvailMem.</summary>
         public static long availableMemory = 1024L * 1024 * 1024;
 
@@ -51,9 +54,23 @@ namespace UnityEngine
             else if (actions.Contains(method))
             {
                 Engine.Print("java " + method + (args.Length > 0 ? " " + Join(args) : ""));
+                if (method == "RegisterCallBack") { callbackObject = (string)args[0]; callbackMethod = (string)args[1]; }
+                else if (method.Contains("SDK") || method.Contains("VerificationCode")) Answer(method + ": no SMS service");
                 return null;
             }
             throw new Exception("java.lang.NoSuchMethodError: no method with name='" + method + "' in class " + ClassName);
+        }
+
+        static void Answer(string message)
+        {
+            if (callbackObject == null) return;
+            Action send = null;
+            send = () =>
+            {
+                Engine.frameActions.Remove(send);
+                GameObject.Find(callbackObject)?.SendMessage(callbackMethod, message, SendMessageOptions.DontRequireReceiver);
+            };
+            Engine.frameActions.Add(send);
         }
 
         static string Join(object[] args)
