@@ -86,4 +86,13 @@ public class ApiTests
         API.TrialList()[0] = 0;
         Assert.Equal(9, API.TrialList()[0]);
     }
+
+    [Fact]
+    public void TimerSecondsCountAsTheRestTimerReadsThem()
+    {
+        Assert.InRange(TimerHelper.Now() - DateTime.Now.Ticks / 10000000, -1, 1);
+        var moment = new DateTime(2016, 11, 18, 8, 30, 15);
+        Assert.Equal(moment, TimerHelper.MakeTime(TimerHelper.TimeStamp(moment)));
+        Assert.Equal(86400, TimerHelper.TimeStamp(new DateTime(1970, 1, 2)));
+    }
 }
