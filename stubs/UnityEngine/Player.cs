@@ -30,6 +30,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Engine.Print("url " + url); }
         public static void Quit()
         {
+            if (Engine.quitting) return;
             Engine.SendToAll("OnApplicationQuit", false);
             Engine.Print("quit");
             Engine.quitting = true;
