@@ -18,6 +18,12 @@ namespace UnityEngine
             this.length = length;
         }
 
+        /// <summary>A clip of lengthSamples / frequency seconds, as a scene holds it (nothing is heard).</summary>
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip(name, lengthSamples / (float)frequency);
+        }
+
         public float length { get; private set; }
     }
 
