@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -488,11 +489,7 @@ public class EduSystem : MonoBehaviour
             page = 0;
             // Reorders the names at random. Rounds take consecutive groups of four from this
             // order.
-            nameList.Sort(delegate(string a, string b)
-            {
-                return Random.Range(-1, 1);
-            }
-            );
+            nameList = nameList.OrderBy(n => Random.Range(0f, 1f)).ToList();
         }
         
 
@@ -592,11 +589,7 @@ public class EduSystem : MonoBehaviour
         playBgMusic(true);
 
         // Reorders names for the new game. getNext may reorder again when the list runs short.
-        nameList.Sort(delegate(string a, string b)
-        {
-            return Random.Range(-1, 1);
-        }
-        );
+        nameList = nameList.OrderBy(n => Random.Range(0f, 1f)).ToList();
         getNext();
     }
 
