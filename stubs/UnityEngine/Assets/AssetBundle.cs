@@ -16,6 +16,7 @@
 //           assembly, or the full name (UnityEngine.UI.Image) when the simple one is ambiguous.
 //           Animation(CLIP SECONDS, CLIP SECONDS, ...) adds an Animation component. It holds
 //           one clip for each CLIP (a name), with the length SECONDS.
+//           BoxCollider(trigger) adds a BoxCollider that is a trigger (isTrigger).
 //       AudioClip NAME SECONDS
 //       TextAsset NAME TEXT           TEXT is the rest of the line, as it is (it may be empty).
 //       Texture2D NAME WIDTH HEIGHT
@@ -194,6 +195,11 @@ namespace UnityEngine
                     i = close + 1;
                 }
                 Component c = go.AddComponent(ComponentType(typeName));
+                if (clips == "trigger" && c is Collider collider)
+                {
+                    collider.isTrigger = true;
+                    clips = null;
+                }
                 if (clips != null) AddClips(c as Animation ?? throw new FormatException(typeName + " takes no clip list"), clips);
             }
         }

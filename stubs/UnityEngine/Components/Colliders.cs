@@ -1,7 +1,8 @@
 // Stand-in for Unity's colliders and rigidbodies (Collider, BoxCollider, Rigidbody, Collider2D,
-// BoxCollider2D, Rigidbody2D, Collision2D). There is no physics simulation: 3D colliders only hold
-// their settings (Physics.Raycast hits the host's pointer target); a BoxCollider2D whose box comes
-// to overlap another's, one of the two with a Rigidbody2D, sends OnCollisionEnter2D to both objects.
+// BoxCollider2D, Rigidbody2D, Collision2D). There is no physics simulation: 3D colliders hold their
+// settings (Physics.Raycast hits the host's pointer target), and a trigger BoxCollider whose box
+// comes to overlap another BoxCollider's sends OnTriggerEnter to both objects; a BoxCollider2D whose
+// box comes to overlap another's, one of the two with a Rigidbody2D, sends OnCollisionEnter2D to both.
 using System;
 using System.Collections.Generic;
 
@@ -12,11 +13,73 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
     }
 
     public class BoxCollider : Collider
     {
+        static readonly List<BoxCollider> awake = new List<BoxCollider>();
+        static readonly HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
+        static readonly Action check = CheckContacts;
+
         public Vector3 size { get; set; } = Vector3.one;
+
+        void OnEnable()
+        {
+            if (!Engine.frameActions.Contains(check))
+            {
+                awake.Clear();
+                touching.Clear();
+                Engine.frameActions.Add(check);
+            }
+            if (!awake.Contains(this)) awake.Add(this);
+        }
+
+        void OnDisable()
+        {
+            awake.Remove(this);
+            touching.RemoveWhere(p => p.Item1 == (object)this || p.Item2 == (object)this);
+            if (awake.Count == 0) Engine.frameActions.Remove(check);
+        }
+
+        /// <summary>The world box, axis-aligned: centred on the position, size scaled by lossyScale.</summary>
+        Bounds WorldBox()
+        {
+            Vector3 s = Vector3.Scale(size, transform.lossyScale);
+            return new Bounds(transform.position, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
+        }
+
+        static bool Overlap(Bounds a, Bounds b)
+        {
+            return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y
+                && a.min.z <= b.max.z && b.min.z <= a.max.z;
+        }
+
+        /// <summary>Each frame: every pair of live, enabled boxes, one of them a trigger, that has come to
+        /// overlap sends OnTriggerEnter(the other collider) to both objects once, until the two part again.</summary>
+        static void CheckContacts()
+        {
+            BoxCollider[] live = awake.FindAll(c => c != null && c.enabled && c.gameObject.activeInHierarchy).ToArray();
+            var now = new List<(BoxCollider, BoxCollider)>();
+            for (int i = 0; i < live.Length; i++)
+                for (int j = i + 1; j < live.Length; j++)
+                {
+                    BoxCollider a = live[i], b = live[j];
+                    if (!a.isTrigger && !b.isTrigger) continue;
+                    if (!Overlap(a.WorldBox(), b.WorldBox())) continue;
+                    now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                }
+            touching.RemoveWhere(p => !now.Contains(p));
+            foreach (var pair in now)
+            {
+                if (!touching.Add(pair)) continue;
+                BoxCollider a = pair.Item1, b = pair.Item2;
+                if (a == null || b == null) continue;
+                a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                if (a != null && b != null)
+                    b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+            }
+        }
     }
 
     public sealed class Rigidbody : Component
