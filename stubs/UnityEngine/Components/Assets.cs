@@ -42,8 +42,8 @@ namespace UnityEngine
     {
         internal Renderer instanceOf;
 
-        /// <summary>A material, as an asset bundle holds it: a name and a colour.</summary>
-        internal Material(string name) { this.name = name; }
+        /// <summary>A material, as a scene or an asset bundle holds it: a name and a colour.</summary>
+        public Material(string name) { this.name = name; }
 
         public Color color { get; set; } = Color.white;
     }
