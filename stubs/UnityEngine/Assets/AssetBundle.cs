@@ -16,6 +16,8 @@
 //           assembly, or the full name (UnityEngine.UI.Image) when the simple one is ambiguous.
 //           Animation(CLIP SECONDS, CLIP SECONDS, ...) adds an Animation component. It holds
 //           one clip for each CLIP (a name), with the length SECONDS.
+//           Button(COMPONENT.METHOD, ...) adds a Button whose onClick calls each METHOD (public,
+//           no parameters) of that COMPONENT on the same object, as wired in the inspector.
 //       AudioClip NAME SECONDS
 //       TextAsset NAME TEXT           TEXT is the rest of the line, as it is (it may be empty).
 //       Texture2D NAME WIDTH HEIGHT
@@ -178,6 +180,7 @@ namespace UnityEngine
 
         void AddComponents(GameObject go, string list)
         {
+            var clicks = new List<KeyValuePair<UI.Button, string>>();
             int i = 0;
             while (i < list.Length)
             {
@@ -194,7 +197,22 @@ namespace UnityEngine
                     i = close + 1;
                 }
                 Component c = go.AddComponent(ComponentType(typeName));
-                if (clips != null) AddClips(c as Animation ?? throw new FormatException(typeName + " takes no clip list"), clips);
+                if (clips != null && c is UI.Button button) clicks.Add(new KeyValuePair<UI.Button, string>(button, clips));
+                else if (clips != null) AddClips(c as Animation ?? throw new FormatException(typeName + " takes no clip list"), clips);
+            }
+            foreach (var click in clicks) AddClickListeners(go, click.Key, click.Value);
+        }
+
+        static void AddClickListeners(GameObject go, UI.Button button, string calls)
+        {
+            foreach (string item in calls.Split(','))
+            {
+                string[] parts = item.Trim().Split('.');
+                if (parts.Length != 2) throw new FormatException("a click is written COMPONENT.METHOD, not '" + item.Trim() + "'");
+                Component target = go.GetComponent(ComponentType(parts[0]));
+                MethodInfo method = target == null ? null : target.GetType().GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+                if (method == null) throw new FormatException("no method " + item.Trim() + " on " + go.name);
+                button.onClick.AddListener((Events.UnityAction)Delegate.CreateDelegate(typeof(Events.UnityAction), target, method));
             }
         }
 
