@@ -170,7 +170,7 @@ public class LanguageControl : MonoBehaviour
         }
         else if (Input.GetKeyDown(KeyCode.Menu))
         {
-            API.loadName = "Home";
+            API.loadName = "home";
             Application.LoadLevel("loading");
         }
         else if (Input.GetKeyDown(KeyCode.JoystickButton0))

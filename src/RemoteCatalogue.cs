@@ -241,7 +241,7 @@ public class RemoteCatalogue : MonoBehaviour {
         }
         else if (Input.GetKeyDown(KeyCode.Menu))
         {
-            API.loadName = "Home";
+            API.loadName = "home";
             Application.LoadLevel("loading");
         }
         else if (Input.GetKeyDown(KeyCode.JoystickButton0))

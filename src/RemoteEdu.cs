@@ -116,7 +116,7 @@ public class RemoteEdu : MonoBehaviour {
             }
             else if (Input.GetKeyDown(KeyCode.Menu))
             {
-                API.loadName = "Home";
+                API.loadName = "home";
                 Application.LoadLevel("loading");
             }
             else if (Input.GetKeyDown(KeyCode.JoystickButton0))
