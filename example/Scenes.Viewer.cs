@@ -1,0 +1,201 @@
+// The viewer scene: the animal browser (Viewer), its info panel (GameUI), the catalogue (LineHeight,
+// RemoteCatalogue), touch (GesturesAction2), holography (HolographyControl), the back key (LanQHSP)
+// and the TV remote's toolbar (RemoteViewer).
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static partial void BuildViewer()
+    {
+        Obj("EventSystem", null, typeof(EventSystem));
+        GameObject mainCamera = Obj("MainCamera", null, typeof(Camera), typeof(Skybox));
+        mainCamera.tag = "MainCamera";
+        GameObject model = Obj("model", null, typeof(AudioSource));
+        Transform backgrounds = Obj("Backgrounds", null).transform;
+        // The background kinds in ViewerScene's order: 1 land, 2 sea, 3 polar, 4 desert.
+        string[] kinds = { "land", "sea", "polar", "desert" };
+        string[] skyboxes = { "wild_skybox", "water_skybox", "iceland_skybox", "desert_skybox" };
+        var viewerBG = new GameObject[4];
+        var skyBoxs = new Material[4];
+        for (int i = 0; i < 4; i++)
+        {
+            viewerBG[i] = Obj(kinds[i], backgrounds);
+            skyBoxs[i] = new Material(skyboxes[i]);
+        }
+
+        GameObject holographyCam = Obj("holography_Cam", null);
+        var holographyCams = new Transform[4];
+        string[] sides = { "up", "down", "left", "right" };
+        for (int i = 0; i < 4; i++) holographyCams[i] = Obj(sides[i], holographyCam.transform, typeof(Camera)).transform;
+        Transform holographyUI = Ui("UI", holographyCam.transform, typeof(Canvas)).transform;
+        GameObject viewMode = Ui("ViewMode", holographyUI, typeof(Image));
+        viewMode.SetActive(false);
+        GameObject holographyReturn = Ui("Return", holographyUI, typeof(Image));
+        holographyCam.SetActive(false);
+
+        var viewer = Obj("Viewer", null).AddComponent<Viewer>();
+        var holography = Obj("HolographyControl", null).AddComponent<HolographyControl>();
+        var back = Obj("LanQHSP", null).AddComponent<LanQHSP>();
+        var remote = Obj("RemoteControl", null).AddComponent<RemoteViewer>();
+        var gestures = Obj("Gestures", null, typeof(TapRecognizer), typeof(DragRecognizer)).AddComponent<GesturesAction2>();
+        gestures.model = model;
+
+        Transform canvas = Ui("Canvas", null, typeof(Canvas), typeof(GraphicRaycaster)).transform;
+        // The toolbar; each tool has a highlight that the TV remote turns on (RemoteViewer's slots 0-6).
+        GameObject mainUI = Ui("MainUI", canvas);
+        var highlights = new Image[7];
+        Image HighlightOf(GameObject tool, int slot)
+        {
+            GameObject h = Ui("Highlight", tool.transform, typeof(Image));
+            h.SetActive(false);
+            if (slot >= 0) highlights[slot] = h.GetComponent<Image>();
+            return h.GetComponent<Image>();
+        }
+        GameObject Tool(string name, UnityAction click)
+        {
+            GameObject tool = Ui(name, mainUI.transform, typeof(Image));
+            if (click != null) tool.AddComponent<Button>().onClick.AddListener(click);
+            return tool;
+        }
+        GameObject holographyBtn = Tool("Holography", holography.OnClick_holographySwitch);
+        Image holographyHighlight = HighlightOf(holographyBtn, 0);
+        GameObject rotation = Tool("Rotation", null);
+        Image rotationHighlight = HighlightOf(rotation, -1);
+        GameObject language = Tool("Language", null);
+        GameObject cnName = Ui("CnName", language.transform);
+        GameObject deName = Ui("DeName", language.transform);
+        HighlightOf(language, 1);
+        GameObject info = Tool("Info", null);
+        HighlightOf(info, 2);
+        HighlightOf(Tool("Catalogue", viewer.OpenCataloguePanel), 3);
+        HighlightOf(Tool("ScreenShot", null), 4);
+        GameObject home = Tool("Home", back.APPLeve_home);
+        HighlightOf(home, 6);
+        Tool("Last", viewer.OnLastBut);
+        Tool("Next", viewer.OnNextBut);
+
+        // The info panel: the names of the current languages, and the intro text with its narration.
+        GameObject gameUIObject = Ui("GameUI", canvas);
+        var gameUI = gameUIObject.AddComponent<GameUI>();
+        info.AddComponent<Button>().onClick.AddListener(gameUI.animalInfo);
+        GameObject Names(string name, params string[] labels)
+        {
+            GameObject group = Ui(name, gameUIObject.transform);
+            foreach (string label in labels) Label(label, group.transform);
+            return group;
+        }
+        gameUI.AnimalNameCount = new[]
+        {
+            Names("CNEN", "CNEN_CN_name", "CNEN_EN_name", "CNEN_PY_name", "CNEN_DE_name"),
+            Names("VN", "CN_name", "EN_name", "PY_name", "VN_name", "DE_name"),
+            Names("TH", "TH_cnname", "TH_enname", "TH_pyname", "TH_thname", "TH_dename"),
+            Names("DEYU", "DEYU_EN_name", "DEYU_DE_name"),
+        };
+        Text NameText(string path) { return gameUIObject.transform.Find(path).GetComponent<Text>(); }
+        gameUI.CNEN_CN_name = NameText("CNEN/CNEN_CN_name");
+        gameUI.CNEN_EN_name = NameText("CNEN/CNEN_EN_name");
+        gameUI.CNEN_PY_name = NameText("CNEN/CNEN_PY_name");
+        gameUI.CNEN_DE_name = NameText("CNEN/CNEN_DE_name");
+        gameUI.CN_name = NameText("VN/CN_name");
+        gameUI.EN_name = NameText("VN/EN_name");
+        gameUI.PY_name = NameText("VN/PY_name");
+        gameUI.VN_name = NameText("VN/VN_name");
+        gameUI.DE_name = NameText("VN/DE_name");
+        gameUI.TH_cnname = NameText("TH/TH_cnname");
+        gameUI.TH_enname = NameText("TH/TH_enname");
+        gameUI.TH_pyname = NameText("TH/TH_pyname");
+        gameUI.TH_thname = NameText("TH/TH_thname");
+        gameUI.TH_dename = NameText("TH/TH_dename");
+        gameUI.DEYU_EN_name = NameText("DEYU/DEYU_EN_name");
+        gameUI.DEYU_DE_name = NameText("DEYU/DEYU_DE_name");
+        GameObject animalNameInfo = Ui("animalNameInfo", gameUIObject.transform, typeof(AudioSource));
+        GameObject introduction = Ui("Introduction", animalNameInfo.transform);
+        gameUI.Introduction_t = Label("Introduction_t", introduction.transform);
+        HighlightOf(animalNameInfo, 5);
+        animalNameInfo.SetActive(false);
+        gameUI.animalNameInfo = animalNameInfo;
+        gameUI.MainCam = mainCamera.GetComponent<Camera>();
+        gameUI.img = new[] { Blank("info_closed"), Blank("info_open") };
+        gameUI.but = info.GetComponent<Image>();
+        gameUI.ColorImg = new[] { new Material("name_light"), new Material("name_dark"), new Material("name_2"), new Material("name_3"), new Material("name_de") };
+        gameUI.FontCount = new[] { new Font("font_latin"), new Font("font_extended") };
+
+        // The catalogue: a grid of icons (filled by Viewer) that the TV remote walks; each icon's
+        // highlight is a copy of ImageBg.
+        GameObject cataloguePanel = Ui("CataloguePanel", canvas);
+        GameObject grid = Ui("Grid", cataloguePanel.transform);
+        GridLayoutGroup layout = grid.AddComponent<GridLayoutGroup>();
+        layout.cellSize = new Vector2(360f, 360f);
+        layout.spacing = new Vector2(38f, 38f);
+        LineHeight lineHeight = grid.AddComponent<LineHeight>();
+        lineHeight.scrollbar = Ui("Scrollbar", cataloguePanel.transform).AddComponent<Scrollbar>();
+        grid.AddComponent<RemoteCatalogue>().remotecontrol = remote.gameObject;
+        GameObject imageBg = Ui("ImageBg", cataloguePanel.transform, typeof(Image));
+        imageBg.SetActive(false);
+        Ui("Close", cataloguePanel.transform, typeof(Image)).AddComponent<Button>().onClick.AddListener(viewer.OpenCataloguePanel);
+        cataloguePanel.SetActive(false);
+
+        GameObject activationPanel = Ui("ActivationPanel", canvas);
+        var textCount = new GameObject[5];
+        string[] languages = { "cn", "en", "vn", "th", "de" };
+        for (int i = 0; i < 5; i++)
+        {
+            textCount[i] = Label("text_" + languages[i], activationPanel.transform).gameObject;
+            textCount[i].SetActive(false);
+        }
+        activationPanel.SetActive(false);
+        GameObject activeSuccessPanel = Ui("ActiveSuccessPanel", canvas);
+        activeSuccessPanel.SetActive(false);
+        GameObject languageObj = Ui("LanguageObj", canvas);
+        languageObj.SetActive(false);
+        GameObject loadingPanel = Ui("LoadingPanel", canvas);
+
+        viewer.model = model.transform;
+        viewer.CataloguePanel = cataloguePanel;
+        viewer.MainUI = mainUI;
+        viewer.parentOfPanel = grid.transform;
+        viewer.imageBgUI = imageBg.GetComponent<Image>();
+        viewer.LoadingPanel = loadingPanel;
+        viewer.InfoUI = introduction;
+        viewer.ActivationPanel = activationPanel;
+        viewer.textCount = textCount;
+        viewer.Holography = holographyBtn;
+        viewer.Rotation = rotation;
+        viewer.mainCamera = mainCamera.GetComponent<Camera>();
+        viewer.viewerBG = viewerBG;
+        viewer.skyBoxs = skyBoxs;
+
+        holography.CnName = cnName;
+        holography.DeName = deName;
+        holography.holography_CamGO = holographyCam;
+        holography.holography_UIBtnGO = holographyBtn;
+        holography.viewMode_UIBtnGO = viewMode;
+        holography.holography_Return_UIBtnGO = holographyReturn;
+        holography.mainCam = mainCamera;
+        holography.holography_Return_Btn = home.GetComponent<Button>();
+        holography.holography_CamTFArray = holographyCams;
+        holography.hideUIGOArray = new[] { mainUI };
+        holography.holographyUI = new[] { Blank("view_mode_on"), Blank("view_mode_off") };
+        holography.viewerGO = viewer.gameObject;
+
+        back.LanguageBtn = language.GetComponent<Image>();
+        back.ImgLan = new[] { Blank("_cn"), Blank("_en"), Blank("_vn"), Blank("_th"), Blank("_de") };
+        back.ActivationPanel = activationPanel;
+        back.holography_CamGO = holographyCam;
+        back.LanguageObj = languageObj;
+        back.ActiveSuccessPanel = activeSuccessPanel;
+        back.Catalogue = cataloguePanel;
+        back.MainUI = mainUI;
+
+        remote.RemoteImageCount = highlights;
+        remote.EN_Introduction_ui = introduction;
+        remote.HolographyImage = holographyHighlight;
+        remote.RotationImage = rotationHighlight;
+        remote.ActiveSuccessPanel = activeSuccessPanel;
+        remote.RemoteImage = new[] { Blank("rotate_off"), Blank("rotate_on") };
+        remote.RotationObj = rotation;
+    }
+}
