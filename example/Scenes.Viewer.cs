@@ -43,7 +43,7 @@ public static partial class Scenes
         var gestures = Obj("Gestures", null, typeof(TapRecognizer), typeof(DragRecognizer)).AddComponent<GesturesAction2>();
         gestures.model = model;
 
-        Transform canvas = Ui("Canvas", null, typeof(Canvas), typeof(GraphicRaycaster)).transform;
+        Transform canvas = Ui("Canvas", null, typeof(Canvas)).transform;
         // The toolbar; each tool has a highlight that the TV remote turns on (RemoteViewer's slots 0-6).
         GameObject mainUI = Ui("MainUI", canvas);
         var highlights = new Image[7];
