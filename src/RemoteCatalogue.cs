@@ -241,6 +241,7 @@ public class RemoteCatalogue : MonoBehaviour {
         }
         else if (Input.GetKeyDown(KeyCode.Menu))
         {
+            Viewer.cataloguePanelSwitch = false;
             API.loadName = "home";
             Application.LoadLevel("loading");
         }
