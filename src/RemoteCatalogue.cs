@@ -241,7 +241,8 @@ public class RemoteCatalogue : MonoBehaviour {
         }
         else if (Input.GetKeyDown(KeyCode.Menu))
         {
-            API.loadName = "Home";
+            Viewer.cataloguePanelSwitch = false;
+            API.loadName = "home";
             Application.LoadLevel("loading");
         }
         else if (Input.GetKeyDown(KeyCode.JoystickButton0))
