@@ -26,7 +26,8 @@ public sealed class LicenceServer
             using (TcpClient client = listener.AcceptTcpClient())
             using (NetworkStream stream = client.GetStream())
             {
-                var reader = new StreamReader(stream);
+                // Latin-1 reads a char a byte, so the (binary) body's Content-Length bytes are read whole.
+                var reader = new StreamReader(stream, System.Text.Encoding.Latin1);
                 int length = 0;
                 string line;
                 while (!string.IsNullOrEmpty(line = reader.ReadLine()))
