@@ -1154,7 +1154,7 @@ public class Viewer : MonoBehaviour
     //网站按钮
     public void GoWeb()
     {
-        Application.OpenURL(API.JXGETURL);
+        Application.OpenURL(PlayerPrefs.GetInt("IsYK") == 1 ? API.JXGETURL_TV : API.JXGETURL);
     }
     //注册信息激活
     public void GoActivation()
