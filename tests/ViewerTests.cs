@@ -5,9 +5,10 @@ using Xunit;
 /// <summary>The viewer scene, reached from home by the viewer button as a new user does.</summary>
 public class ViewerTests
 {
-    /// <summary>The viewer button at home, once home's licence check has called back; then the viewer is open on its first animal.</summary>
-    const string ViewerButton = "click Canvas/Menu_en/viewer\nrun 1";
-    const string ToViewer = "run 0.5\n" + ViewerButton;
+    /// <summary>The viewer button at home, once home's licence check has called back; then the viewer is open on its first animal,
+    /// and a new user taps through the walkthrough (its eight callouts) that the first visit shows.</summary>
+    static readonly string ViewerButton = "click Canvas/Menu_en/viewer\nrun 1" + string.Concat(Enumerable.Repeat("\ntap Canvas/Summary/background", 8));
+    static readonly string ToViewer = "run 0.5\n" + ViewerButton;
 
     static dynamic Find(Game game, string path) { return game.Call("UnityEngine.GameObject", "Find", path); }
     static dynamic Get(Game game, dynamic go, string type) { return go.GetComponent(game.Type(type)); }
@@ -15,7 +16,7 @@ public class ViewerTests
     [Fact]
     public void BrowseOpensOnTheElephantAndStepsThroughTheTrialAnimals()
     {
-        string output = new Game().Do(ToViewer + "\nshow model\nshow Canvas/GameUI/DEYU\nshow Backgrounds\nclick Canvas/MainUI/Next\nrun 1\nshow Backgrounds\nclick Canvas/MainUI/Last\nrun 1\nclick Canvas/MainUI/Last\nrun 1").Run();
+        string output = new Game().Do(ToViewer + "\nshow model\nshow Canvas/GameUI/YuYan/DEYU\nshow Backgrounds\nclick Canvas/MainUI/Next\nrun 1\nshow Backgrounds\nclick Canvas/MainUI/Last\nrun 1\nclick Canvas/MainUI/Last\nrun 1").Run();
         Assert.Contains("scene viewer\n", output);
         Assert.Contains("  elephant active clip=s_elephant_en\n    elephant_body active\n    shadow(Clone) active", output);
         Assert.Contains("DEYU_EN_name active text=\"elephant\"\n  DEYU_DE_name active text=\"Elefant\"", output);
