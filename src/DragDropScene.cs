@@ -91,9 +91,8 @@ public class DragDropScene : MonoBehaviour, IDragHandler, IPointerDownHandler, I
             gameObject.name = LangBtn.GetComponent<Image>().sprite.name;
             Debug.Log(">>>>>>>>>>>>2>>>>>>>>>>>>>"+ LangBtn.GetComponent<Image>().sprite.name);
         Messenger.Broadcast<string,int, int>("BtnLanguage", LangBtn.GetComponent<Image>().sprite.name, Language_No, b);
-        // Only a collider named exactly "0" counts as the first slot, which sets the display
-        // language.
-        if (coll.gameObject.name == "0")
+        // The first slot sets the display language.
+        if (b == 0)
         {
             Messenger.Broadcast<string>("ChoiceLanguage", ib);
             Language.language = GetComponent<Image>().sprite.name;
