@@ -31,7 +31,7 @@ public class MeMessageBox : MonoBehaviour
 		CancelInvoke ("onDisplayNextMsg");
 		MsgQueueList.Clear ();
 		MsgQueueList.Add (msg);
-		if (!firstTime)
+		if (!firstTime && msgboxGo != null)
 			isReady = true;// 防止第一次执行show， 然后又调用show
 		else
 			firstTime = false;
