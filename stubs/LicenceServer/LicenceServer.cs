@@ -26,7 +26,7 @@ public sealed class LicenceServer
             using (TcpClient client = listener.AcceptTcpClient())
             using (NetworkStream stream = client.GetStream())
             {
-                var reader = new StreamReader(stream);
+                var reader = new StreamReader(stream, System.Text.Encoding.Latin1); // a char a byte: the body is binary
                 int length = 0;
                 string line;
                 while (!string.IsNullOrEmpty(line = reader.ReadLine()))
