@@ -5,10 +5,12 @@ using Xunit;
 /// <summary>The AR camera scene (main), run through the host as a new user reaches it.</summary>
 public class MainTests
 {
-    /// <summary>A new user's run, in main: home, then its main button.</summary>
+    /// <summary>A user's run, in main: home, then its main button; the walkthrough of the first visit was seen before.</summary>
     static Game Enter(string language = "English")
     {
-        return new Game(language).Do("run 0.5\nclick Canvas/Menu_" + (language == "English" ? "en" : "de") + "/main\nrun 1");
+        var game = new Game(language);
+        return game.Do("run 0.5").Then(() => game.SetStatic("API", "isLearned_Main", true))
+            .Do("click Canvas/Menu_" + (language == "English" ? "en" : "de") + "/main\nrun 1");
     }
 
     static List<string> Languages(Game game) { return (List<string>)game.Static("Language", "listLanguage"); }
@@ -150,9 +152,9 @@ public class MainTests
             click Canvas/MainUI/Scene
             run 1
             show ParentOfModels/laoying
-            click Canvas/MainUI/left
+            click Canvas/MainUI/leftandright/left
             run 1
-            click Canvas/MainUI/left
+            click Canvas/MainUI/leftandright/left
             run 1
             show ParentOfModels/laoying
             key RightArrow
@@ -162,7 +164,7 @@ public class MainTests
             key JoystickButton0
             run 1
             show ParentOfModels/laoying
-            show Canvas/MainUI/right").Run();
+            show Canvas/MainUI/leftandright/right").Run();
         string[] shows = output.Split("laoying active");
         Assert.Contains("ground1 active", shows[1]);
         Assert.Contains("ground5 active", shows[2]);
