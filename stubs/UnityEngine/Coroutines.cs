@@ -12,12 +12,10 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal IEnumerator root;
         internal object waitFor;
         internal int frame;
         internal float since;
         internal bool done;
-        internal IEnumerator Root { get { return root; } }
         internal void Finish() { done = true; stack.Clear(); }
     }
 
@@ -32,8 +30,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0.9f; } }
-        public bool allowSceneActivation = true;
     }
 
     public abstract class CustomYieldInstruction : IEnumerator

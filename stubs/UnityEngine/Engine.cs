@@ -265,7 +265,6 @@ namespace UnityEngine
         {
             if (routine == null) return null;
             var co = new Coroutine { owner = owner, methodName = name };
-            co.root = routine;
             co.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy)
             {

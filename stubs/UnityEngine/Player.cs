@@ -9,10 +9,10 @@ using System.IO;
 namespace UnityEngine
 {
     public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, WindowsPlayer = 2, Android = 11 }
-    public enum SystemLanguage { Chinese = 6, English = 10, German = 15, Thai = 38, Vietnamese = 41, Unknown = 43 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum UserAuthorization { WebCam = 1, Microphone = 2 }
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum SystemLanguage { English = 10, German = 15 }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
+    public enum UserAuthorization { WebCam = 1 }
+    public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
     public enum AnisotropicFiltering { Disable, Enable, ForceEnable }
 
     public static class Application
@@ -89,8 +89,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random generator = new System.Random(1);
-        /// <summary>Seeds the generator, so that a run repeats exactly.</summary>
-        public static void InitState(int seed) { generator = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
     }

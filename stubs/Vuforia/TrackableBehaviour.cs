@@ -16,7 +16,6 @@ namespace Vuforia
         {
             NOT_FOUND = -1,
             UNKNOWN = 0,
-            UNDEFINED = 1,
             DETECTED = 2,
             TRACKED = 3,
             EXTENDED_TRACKED = 4
@@ -25,8 +24,6 @@ namespace Vuforia
         readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
         Status status = Status.UNKNOWN;
 
-        public Status CurrentStatus { get { return status; } }
-
         /// <summary>The target's name in the data set: here the name of its game object, as the scene names each card's target.</summary>
         public string TrackableName { get { return name; } }
 
@@ -34,11 +31,6 @@ namespace Vuforia
         public void RegisterTrackableEventHandler(ITrackableEventHandler trackableEventHandler)
         {
             if (!handlers.Contains(trackableEventHandler)) handlers.Add(trackableEventHandler);
-        }
-
-        public bool UnregisterTrackableEventHandler(ITrackableEventHandler trackableEventHandler)
-        {
-            return handlers.Remove(trackableEventHandler);
         }
 
         /// <summary>Sets the status and, if it changed, calls every handler with the old and new status; false if unchanged.</summary>
