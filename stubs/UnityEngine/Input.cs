@@ -6,18 +6,15 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Escape = 27, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319,
-        JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
-        JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10
+        Escape = 27, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319,
+        JoystickButton0 = 330
     }
     public enum TouchScreenKeyboardType { Default = 0, NumberPad = 4 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
-        public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public static class Input
@@ -48,7 +45,7 @@ namespace UnityEngine
             if (pendingMouse)
             {
                 mousePosition = pendingPosition;
-                touches.Add(new Touch { position = pendingPosition, phase = TouchPhase.Began });
+                touches.Add(new Touch { phase = TouchPhase.Began });
             }
             pendingMouse = false;
         }
@@ -65,7 +62,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector3 point;
     }
 
     public static class Physics
@@ -79,7 +75,6 @@ namespace UnityEngine
             Collider c = pointerTarget == null ? null : pointerTarget.GetComponent<Collider>();
             if (c == null || !c.enabled || !pointerTarget.activeInHierarchy) return false;
             hitInfo.collider = c;
-            hitInfo.point = c.transform.position;
             return true;
         }
     }

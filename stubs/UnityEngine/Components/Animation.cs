@@ -1,6 +1,6 @@
 // Stand-in for Unity's legacy Animation (with AnimationState, AnimationClip, AnimationEvent) and the
 // Animator: no pose is computed, but clips play for their length of game time, end or loop, queue,
-// and send their events to the game object; the Animator only records the state it is told to play.
+// and send their events to the game object; the Animator has no states: its calls do nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -244,23 +244,16 @@ namespace UnityEngine
 
     public sealed class Animator : Behaviour
     {
-        internal string stateName;
-        internal bool stopped;
-
-        /// <summary>There is no state machine: the state's name is recorded.</summary>
+        /// <summary>There is no state machine: nothing is played.</summary>
         public void Play(string stateName)
         {
-            this.stateName = stateName;
-            stopped = false;
         }
 
         /// <summary>Back to the default state.</summary>
         public void Rebind()
         {
-            stateName = null;
-            stopped = false;
         }
 
-        public void Stop() { stopped = true; }
+        public void Stop() { }
     }
 }

@@ -102,7 +102,6 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
@@ -114,7 +113,7 @@ namespace UnityEngine
                     + ") from a " + texture.width + "x" + texture.height + " texture.");
                 return null;
             }
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite { rect = rect };
         }
     }
 

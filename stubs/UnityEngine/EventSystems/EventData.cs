@@ -11,7 +11,6 @@ namespace UnityEngine.EventSystems
 
     public struct RaycastResult
     {
-        public GameObject gameObject { get; set; }
     }
 
     public interface IEventSystemHandler { }

@@ -31,7 +31,7 @@ namespace UnityEngine.EventSystems
         {
             raycastResults.Clear();
             GameObject hit = PointerHit();
-            if (hit != null) raycastResults.Add(new RaycastResult { gameObject = hit });
+            if (hit != null) raycastResults.Add(new RaycastResult());
         }
 
         /// <summary>The object the host points at, if it is active and has an enabled Graphic; else null.</summary>

@@ -13,7 +13,7 @@ namespace UnityEngine.UI
             GameObject hit = EventSystem.PointerHit();
             if (hit == null) return;
             for (Transform t = hit.transform; t != null; t = t.parent)
-                if (t == transform) { resultAppendList.Add(new RaycastResult { gameObject = hit }); return; }
+                if (t == transform) { resultAppendList.Add(new RaycastResult()); return; }
         }
     }
 }
