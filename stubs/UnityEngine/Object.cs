@@ -92,7 +92,6 @@ namespace UnityEngine
         string tagValue = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, Engine.buildingAssets) { }
         internal GameObject(string name, bool asset)
         {
