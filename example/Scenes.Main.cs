@@ -51,25 +51,16 @@ public static partial class Scenes
         var rote = Obj("ParentModelsRote", null).AddComponent<ParentModelsRote>();
         var languageClose = Obj("Language_Close", null).AddComponent<Language_Close>();
         var rest = Obj("RestTime", null).AddComponent<RestTime>();
-        var shot = Obj("ScreenShot", null, typeof(AudioSource)).AddComponent<ScreenShot>();
-        shot.GetComponent<AudioSource>().clip = AudioClip.Create("camera_click", 22050, 1, 44100, false);
+        ScreenShot shot = ScreenShotAndLogo(true);
         var holographyControl = Obj("HolographyControl", null).AddComponent<HolographyControl_For_Main>();
         var success = Obj("ActiveSucces", null).AddComponent<ActiveSucces>();
         // The TV remote's toolbar handler waits until the walkthrough is over (SummaryControl shows it).
         var remote = Obj("RemoteControl", null).AddComponent<RemoteControl>();
         remote.gameObject.SetActive(false);
 
-        string[] codes = { "_cn", "_en", "_vn", "_th", "_de" };
         Transform canvas = Ui("Canvas", null, typeof(Canvas), typeof(GraphicRaycaster)).transform;
-        // A highlight that a remote turns on.
-        Image Mark(Transform parent, string name = "Highlight")
-        {
-            GameObject h = Ui(name, parent, typeof(Image));
-            h.SetActive(false);
-            return h.GetComponent<Image>();
-        }
-        // The toolbar (a tool is a button, also on the panels below); each tool the TV remote reaches has a
-        // highlight (RemoteControl's slots 0-6).
+        // The toolbar (a tool is a button); each tool the TV remote reaches has a highlight (RemoteControl's
+        // slots 0-6).
         GameObject mainUI = Ui("MainUI", canvas);
         var highlights = new Image[7];
         Image HighlightOf(GameObject tool, int slot)
@@ -90,8 +81,6 @@ public static partial class Scenes
         Image rotationHighlight = HighlightOf(rotation, -1);
         GameObject language = Tool("Language", languageClose.OpenLange);
         HighlightOf(language, 1);
-        GameObject cnName = Ui("CnName", language.transform), vnName = Ui("VnName", language.transform);
-        GameObject thName = Ui("ThName", language.transform), deName = Ui("DeName", language.transform);
         GameObject audio = Tool("Audio", info.changeLanguage);
         HighlightOf(audio, 2);
         GameObject scene = Tool("Scene", sceneControl.SceneMode);
@@ -126,170 +115,18 @@ public static partial class Scenes
         names.TowName = towName;
         names.yuyanObj = animalName;
 
-        // The activation panel (a text per language, each with the remote's highlights of buy and
-        // activate for cn, en, vn and th) and the success panel (a text per language, the shop, the
-        // remote's hints).
-        GameObject activationPanel = Ui("ActivationPanel", canvas);
-        var activationTexts = new GameObject[5];
-        var choices = new Image[4][];
-        for (int i = 0; i < 5; i++)
-        {
-            activationTexts[i] = Label("text" + codes[i], activationPanel.transform).gameObject;
-            if (i < 4) choices[i] = new[] { Mark(activationTexts[i].transform, "Buy"), Mark(activationTexts[i].transform, "Activation") };
-            activationTexts[i].SetActive(false);
-        }
-        Tool("Buy", ui.GoWeb, activationPanel.transform);
-        Tool("Activation", ui.GoActivation, activationPanel.transform);
-        Tool("Close", ui.HideActivationPanel, activationPanel.transform);
-        var remoteActive = activationPanel.AddComponent<RemoteActive>();
-        remoteActive.Image_cn = choices[0];
-        remoteActive.Image_en = choices[1];
-        remoteActive.Image_vn = choices[2];
-        remoteActive.Image_th = choices[3];
-        remoteActive.RemoteControl = remote.gameObject;
-        activationPanel.SetActive(false);
-        GameObject activeSuccessPanel = Ui("ActiveSuccessPanel", canvas);
-        var successTexts = new GameObject[5];
-        var hints = new Image[4];
-        for (int i = 0; i < 5; i++)
-        {
-            successTexts[i] = Label("text" + codes[i], activeSuccessPanel.transform).gameObject;
-            successTexts[i].SetActive(false);
-            if (i < 4) hints[i] = Mark(activeSuccessPanel.transform, "remote" + codes[i]);
-        }
+        // The activation and success panels; the success panel has the shop.
+        GameObject[] activationTexts = ActivationPanels(canvas, success, remote.gameObject, ui.GoWeb, ui.GoActivation, ui.HideActivationPanel);
+        GameObject activationPanel = success.NOActiveSuccess, activeSuccessPanel = success.Success;
         Tool("Shop", success.APPLeve_shop, activeSuccessPanel.transform);
-        var remoteSuccess = activeSuccessPanel.AddComponent<RemoteActiveSuccessPanel>();
-        remoteSuccess.Image_cn = hints[0];
-        remoteSuccess.Image_en = hints[1];
-        remoteSuccess.Image_vn = hints[2];
-        remoteSuccess.Image_tn = hints[3];
-        activeSuccessPanel.SetActive(false);
-        success.Success = activeSuccessPanel;
-        success.NOActiveSuccess = activationPanel;
-        success.Success_Count = successTexts;
 
-        // The language panel: three slots Language_0-2, each with its label as child 0 (the language
-        // placed in it becomes child 1) and its close button; the tiles of the four languages a child
-        // drags onto a slot or picks with the remote, named Choice<sprite>_<n> by ChoiceTxt's order
-        // cn, en, vn, th, de; the layer a dragged copy moves on; the name-text switch. The copies that
-        // fill the slots on opening come from a tile per language (ListChoiceLangue).
-        GameObject languageObj = Ui("LanguageObj", canvas);
-        Text title = Label("Title", languageObj.transform);
-        var slots = new GameObject[3];
-        var slotTexts = new Text[3];
-        var slotHighlights = new Image[3];
-        var slotCloses = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            slots[i] = Ui("Language_" + i, languageObj.transform);
-            slots[i].transform.localPosition = new Vector3(300f * (i - 1), 200f, 0f);
-            slots[i].AddComponent<BoxCollider2D>().size = new Vector2(100f, 100f);
-            slotTexts[i] = Label("Text", slots[i].transform);
-            slotHighlights[i] = Mark(slotTexts[i].transform);
-            slotCloses[i] = Ui("Close_" + i, languageObj.transform, typeof(Image));
-            var destroyClose = slotCloses[i].AddComponent<DestroyClose>();
-            destroyClose.ButtonClose = slots[i];
-            slotCloses[i].AddComponent<Button>().onClick.AddListener(destroyClose.DelButtonClose);
-            slotCloses[i].SetActive(false);
-        }
-        GameObject namesOfLanguages = Ui("ChoiceTxt", languageObj.transform);
-        string[] languageNames = { "中文", "English", "Tiếng Việt", "ภาษาไทย", "Deutsch" };
-        var choiceTexts = new Text[5];
-        for (int i = 0; i < 5; i++) (choiceTexts[i] = Label(codes[i], namesOfLanguages.transform)).text = languageNames[i];
-        namesOfLanguages.SetActive(false);
-        GameObject dragLayer = Ui("DragLayer", languageObj.transform, typeof(Rigidbody2D));
-        Transform choiceTiles = Ui("Choices", languageObj.transform).transform;
-        int[] tileLanguages = { 0, 1, 2, 4 };
-        var tiles = new Image[4];
-        var tileHighlights = new Image[5];
-        for (int i = 0; i < 4; i++)
-        {
-            string code = codes[tileLanguages[i]];
-            GameObject tile = Ui("Choice" + code + "_" + tileLanguages[i], choiceTiles);
-            tile.transform.localPosition = new Vector3(200f * i - 300f, -100f, 0f);
-            (tiles[i] = tile.AddComponent<Image>()).sprite = Blank(code);
-            tile.AddComponent<BoxCollider2D>().size = new Vector2(100f, 100f);
-            tileHighlights[i] = Mark(tile.transform);
-            var drag = tile.AddComponent<DragDropScene>();
-            drag.Language_t = dragLayer;
-            drag.LangBtn = tile;
-            drag.Language_Hot = slots;
-            drag.ChoiceLangue = dragLayer;
-            drag.CloseBtn = slotCloses;
-            drag.XSTxt = title;
-        }
-        GameObject prefabs = Ui("LanguageTiles", languageObj.transform);
-        var languageTiles = new GameObject[5];
-        for (int i = 0; i < 5; i++)
-        {
-            languageTiles[i] = Ui(codes[i], prefabs.transform, typeof(BoxCollider2D));
-            languageTiles[i].AddComponent<Image>().sprite = Blank(codes[i]);
-        }
-        prefabs.SetActive(false);
-        GameObject openText = Tool("OpenText", languageClose.ButtonTextOpen, languageObj.transform);
-        tileHighlights[4] = Mark(openText.transform);
-        Tool("Close", languageClose.CloseButton, languageObj.transform);
-        var languageControl = languageObj.AddComponent<LanguageControl>();
-        languageControl.RemoteConsole = remote.gameObject;
-        languageControl.RemoteImageCountDown = slotHighlights;
-        languageControl.RemoteImageCountRight = tileHighlights;
-        languageControl.ChoiceCount = tiles;
-        languageControl.Language_Hot = slots;
-        languageControl.ButtonClose = slotCloses;
-        languageControl.Index_TB = 4;
-        languageObj.SetActive(false);
-
-        languageClose.Language_txt = slotTexts;
-        languageClose.XSTxt = title;
-        languageClose.ChoiceTxt = choiceTexts;
-        languageClose.ListChoiceLangue = languageTiles;
-        languageClose.Language_n = slots;
-        languageClose.CloseBtn = slotCloses;
-        languageClose.thisLanguage = languageObj;
-        languageClose.CnName = cnName;
-        languageClose.VnName = vnName;
-        languageClose.ThName = thName;
-        languageClose.DeName = deName;
-        languageClose.OpenText = openText.GetComponent<Image>();
-        languageClose.OpenTextUI = new[] { Blank("text_on"), Blank("text_off") };
-        languageClose.yuYanOBJ = animalName;
-        languageClose.LanguageUI = System.Array.ConvertAll(codes, Blank);
-        languageClose.LanguageBtn = language;
-
-        // The eye-rest screen, a panel per language in RestTime's order: the times-table question a x b,
-        // the time, the answer field and its OK button, between which the remote moves a highlight.
-        rest.a = new Text[5];
-        rest.b = new Text[5];
-        rest.TimeM = new Text[5];
-        rest.TimeS = new Text[5];
-        rest.End = new InputField[5];
-        rest.Mathematics = new GameObject[5];
-        for (int i = 0; i < 5; i++)
-        {
-            GameObject panel = rest.Mathematics[i] = Ui("Mathematics" + codes[i], canvas);
-            rest.a[i] = Label("a", panel.transform);
-            rest.b[i] = Label("b", panel.transform);
-            rest.TimeM[i] = Label("TimeM", panel.transform);
-            rest.TimeS[i] = Label("TimeS", panel.transform);
-            rest.End[i] = Ui("End", panel.transform).AddComponent<InputField>();
-            GameObject ok = Tool("OK", rest.OnSubmit, panel.transform);
-            var remoteRest = panel.AddComponent<RemoteRestTime>();
-            remoteRest.thisInput_text = rest.End[i];
-            remoteRest.ImageBg = new[] { Mark(rest.End[i].transform), Mark(ok.transform) };
-            panel.SetActive(false);
-        }
+        // The language panel (each slot holds its label; the tiles under Choices), the eye-rest screens
+        // on the canvas (the AR camera is off while resting) and what the screenshot hides.
+        GameObject languageObj = LanguagePanel(canvas, languageClose, language, animalName, remote.gameObject, true, "Choices", "OpenText");
+        RestPanels(rest, canvas, camera.GetComponent<Camera>());
         rest.qCARBehaviour = arCamera.GetComponent<VuforiaBehaviour>();
-        rest.MainCamin = camera.GetComponent<Camera>();
-
-        // The screenshot's logo.
-        GameObject logoCanvas = Ui("LogoCanvas", null, typeof(Canvas));
-        GameObject logo = Ui("logo", logoCanvas.transform, typeof(Image));
-        logo.SetActive(false);
-        logoCanvas.SetActive(false);
-        shot.LogoCanvas = logoCanvas.GetComponent<Canvas>();
         shot.uiControl = ui;
         shot.YuYanObj = animalName;
-        shot.Logo = logo;
 
         // Holography: the four cameras of the pyramid and their return button.
         GameObject holographyCam = Obj("holography_Cam", null);
@@ -307,40 +144,9 @@ public static partial class Scenes
         holographyControl.bfCamera = bfCamera;
         holographyControl.ModelsParent = parentOfModels.transform;
 
-        // The walkthrough of the first visit: the dimmed background, the layer a control is lifted
-        // to, and per language (SummaryControl's sets vn, cn, en, th, de) ten callouts, each with its
-        // cloud as child 0, one for each control in `positions`, the last (touching the animal) for none.
-        GameObject summary = Ui("Summary", canvas);
-        var walkthrough = summary.AddComponent<SummaryControl>();
-        walkthrough.background = Ui("background", summary.transform, typeof(Image));
-        walkthrough.background.SetActive(false);
-        walkthrough.layer3 = Ui("layer3", summary.transform).transform;
-        GameObject Callouts(string code, out Transform[] callouts)
-        {
-            GameObject set = Ui("Summary" + code, summary.transform);
-            callouts = new Transform[10];
-            for (int i = 0; i < 10; i++)
-            {
-                callouts[i] = Ui("Callout_" + i, set.transform).transform;
-                Ui("Cloud", callouts[i], typeof(Image));
-                callouts[i].gameObject.SetActive(false);
-            }
-            set.SetActive(false);
-            return set;
-        }
-        walkthrough.parentOfSummary = Callouts("_vn", out walkthrough.UIPositions);
-        walkthrough.parentOfSummary_cn = Callouts("_cn", out walkthrough.UIPositions2);
-        walkthrough.parentOfSummary_en = Callouts("_en", out walkthrough.UIPositions_en);
-        walkthrough.parentOfSummary_th = Callouts("_th", out walkthrough.UIPositions_th);
-        walkthrough.parentOfSummary_de = Callouts("_de", out walkthrough.UIPositions_de);
-        walkthrough.positions = new[] { language.transform, holography.transform, audio.transform, scene.transform, leftAndRight.transform,
-            toggleUI.transform, rotateCamera.transform, screenShot.transform, home.transform, null };
-        Sprite[] Clouds(string code) { return new[] { Blank("cloud" + code + "_0"), Blank("cloud" + code + "_1"), Blank("cloud" + code + "_2") }; }
-        walkthrough.CloudImage_cn = Clouds("_cn");
-        walkthrough.CloudImage_vn = Clouds("_vn");
-        walkthrough.CloudImage_en = Clouds("_en");
-        walkthrough.RoteTran = rotation.transform;
-        walkthrough.Remote = remote.gameObject;
+        // The walkthrough: ten callouts, the scenery arrows together as one control.
+        Walkthrough(canvas, "Callout_", new[] { language.transform, holography.transform, audio.transform, scene.transform, leftAndRight.transform,
+            toggleUI.transform, rotateCamera.transform, screenShot.transform, home.transform, null }, rotation.transform, remote.gameObject);
 
         info.animalNameInfo = animalNameInfo;
         info.AudioBtn = audio.GetComponent<Image>();
