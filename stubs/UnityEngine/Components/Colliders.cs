@@ -18,29 +18,14 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        static readonly List<BoxCollider> awake = new List<BoxCollider>();
-        static readonly HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
-        static readonly Action check = CheckContacts;
+        /// <summary>Every pair of live boxes, one of them a trigger, that has come to overlap.</summary>
+        static readonly Contacts<BoxCollider> contacts = new Contacts<BoxCollider>("OnTriggerEnter", c => c,
+            c => c.enabled && c.gameObject.activeInHierarchy, (a, b) => (a.isTrigger || b.isTrigger) && Overlap(a.WorldBox(), b.WorldBox()));
 
         public Vector3 size { get; set; } = Vector3.one;
 
-        void OnEnable()
-        {
-            if (!Engine.frameActions.Contains(check))
-            {
-                awake.Clear();
-                touching.Clear();
-                Engine.frameActions.Add(check);
-            }
-            if (!awake.Contains(this)) awake.Add(this);
-        }
-
-        void OnDisable()
-        {
-            awake.Remove(this);
-            touching.RemoveWhere(p => p.Item1 == (object)this || p.Item2 == (object)this);
-            if (awake.Count == 0) Engine.frameActions.Remove(check);
-        }
+        void OnEnable() { contacts.Enable(this); }
+        void OnDisable() { contacts.Disable(this); }
 
         /// <summary>The world box, axis-aligned: centred on the position, size scaled by lossyScale.</summary>
         Bounds WorldBox()
@@ -54,30 +39,67 @@ namespace UnityEngine
             return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y
                 && a.min.z <= b.max.z && b.min.z <= a.max.z;
         }
+    }
 
-        /// <summary>Each frame: every pair of live, enabled boxes, one of them a trigger, that has come to
-        /// overlap sends OnTriggerEnter(the other collider) to both objects once, until the two part again.</summary>
-        static void CheckContacts()
+    /// <summary>The contacts of one kind of box: the awake boxes, the pairs touching, and a frame action,
+    /// on while a box is awake, that sends `message` (with the other box as `argument` makes it) once
+    /// to both objects of each pair of live boxes that has come to touch, until the two part again.</summary>
+    sealed class Contacts<T> where T : Component
+    {
+        readonly List<T> awake = new List<T>();
+        readonly HashSet<(T, T)> touching = new HashSet<(T, T)>();
+        readonly string message;
+        readonly Func<T, object> argument;
+        readonly Func<T, bool> live;
+        readonly Func<T, T, bool> touch;
+        readonly Action check;
+
+        public Contacts(string message, Func<T, object> argument, Func<T, bool> live, Func<T, T, bool> touch)
         {
-            BoxCollider[] live = awake.FindAll(c => c != null && c.enabled && c.gameObject.activeInHierarchy).ToArray();
-            var now = new List<(BoxCollider, BoxCollider)>();
-            for (int i = 0; i < live.Length; i++)
-                for (int j = i + 1; j < live.Length; j++)
+            this.message = message;
+            this.argument = argument;
+            this.live = live;
+            this.touch = touch;
+            check = Check;
+        }
+
+        public void Enable(T box)
+        {
+            if (!Engine.frameActions.Contains(check))
+            {
+                awake.Clear();
+                touching.Clear();
+                Engine.frameActions.Add(check);
+            }
+            if (!awake.Contains(box)) awake.Add(box);
+        }
+
+        public void Disable(T box)
+        {
+            awake.Remove(box);
+            touching.RemoveWhere(p => p.Item1 == (object)box || p.Item2 == (object)box);
+            if (awake.Count == 0) Engine.frameActions.Remove(check);
+        }
+
+        void Check()
+        {
+            T[] boxes = awake.FindAll(c => c != null && live(c)).ToArray();
+            var now = new List<(T, T)>();
+            for (int i = 0; i < boxes.Length; i++)
+                for (int j = i + 1; j < boxes.Length; j++)
                 {
-                    BoxCollider a = live[i], b = live[j];
-                    if (!a.isTrigger && !b.isTrigger) continue;
-                    if (!Overlap(a.WorldBox(), b.WorldBox())) continue;
-                    now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                    T a = boxes[i], b = boxes[j];
+                    if (touch(a, b)) now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
                 }
             touching.RemoveWhere(p => !now.Contains(p));
             foreach (var pair in now)
             {
                 if (!touching.Add(pair)) continue;
-                BoxCollider a = pair.Item1, b = pair.Item2;
-                if (a == null || b == null) continue;
-                a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                T a = pair.Item1, b = pair.Item2;
+                if (a == null || b == null || !live(a) || !live(b)) continue;
+                a.gameObject.SendMessage(message, argument(b), SendMessageOptions.DontRequireReceiver);
                 if (a != null && b != null)
-                    b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+                    b.gameObject.SendMessage(message, argument(a), SendMessageOptions.DontRequireReceiver);
             }
         }
     }
@@ -106,29 +128,15 @@ namespace UnityEngine
 
     public sealed class BoxCollider2D : Collider2D
     {
-        static readonly List<BoxCollider2D> awake = new List<BoxCollider2D>();
-        static readonly HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-        static readonly Action check = CheckContacts;
+        /// <summary>Every pair of live boxes, one of them with a Rigidbody2D, that has come to overlap.</summary>
+        static readonly Contacts<BoxCollider2D> contacts = new Contacts<BoxCollider2D>("OnCollisionEnter2D", c => new Collision2D(c),
+            c => c.isActiveAndEnabled, (a, b) => (a.GetComponentInParent<Rigidbody2D>() != null || b.GetComponentInParent<Rigidbody2D>() != null)
+                && a.WorldBox().Overlaps(b.WorldBox()));
 
         public Vector2 size { get; set; } = Vector2.one;
 
-        void OnEnable()
-        {
-            if (!Engine.frameActions.Contains(check))
-            {
-                awake.Clear();
-                touching.Clear();
-                Engine.frameActions.Add(check);
-            }
-            if (!awake.Contains(this)) awake.Add(this);
-        }
-
-        void OnDisable()
-        {
-            awake.Remove(this);
-            touching.RemoveWhere(p => p.Item1 == (object)this || p.Item2 == (object)this);
-            if (awake.Count == 0) Engine.frameActions.Remove(check);
-        }
+        void OnEnable() { contacts.Enable(this); }
+        void OnDisable() { contacts.Disable(this); }
 
         /// <summary>The world box: position plus offset, size scaled by lossyScale; a UI object with
         /// no size set takes its RectTransform's size.</summary>
@@ -141,32 +149,6 @@ namespace UnityEngine
             Vector3 p = transform.position;
             float cx = p.x + offset.x * scale.x, cy = p.y + offset.y * scale.y;
             return new Rect(cx - w / 2f, cy - h / 2f, w, h);
-        }
-
-        /// <summary>Each frame: every pair of awake boxes that has come to overlap, one of them with a
-        /// Rigidbody2D, gets OnCollisionEnter2D once, until the two part again.</summary>
-        static void CheckContacts()
-        {
-            BoxCollider2D[] live = awake.FindAll(c => c != null && c.isActiveAndEnabled).ToArray();
-            var now = new List<(BoxCollider2D, BoxCollider2D)>();
-            for (int i = 0; i < live.Length; i++)
-                for (int j = i + 1; j < live.Length; j++)
-                {
-                    BoxCollider2D a = live[i], b = live[j];
-                    if (a.GetComponentInParent<Rigidbody2D>() == null && b.GetComponentInParent<Rigidbody2D>() == null) continue;
-                    if (!a.WorldBox().Overlaps(b.WorldBox())) continue;
-                    now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
-                }
-            touching.RemoveWhere(p => !now.Contains(p));
-            foreach (var pair in now)
-            {
-                if (!touching.Add(pair)) continue;
-                BoxCollider2D a = pair.Item1, b = pair.Item2;
-                if (a == null || b == null || !a.isActiveAndEnabled || !b.isActiveAndEnabled) continue;
-                a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(b), SendMessageOptions.DontRequireReceiver);
-                if (a != null && b != null)
-                    b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(a), SendMessageOptions.DontRequireReceiver);
-            }
         }
     }
 }
