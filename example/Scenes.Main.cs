@@ -7,7 +7,6 @@
 // (ScreenShot), the walkthrough (SummaryControl), holography (HolographyControl_For_Main) and the
 // activation panels (ActiveSucces, RemoteActive, RemoteActiveSuccessPanel).
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Vuforia;
@@ -62,40 +61,29 @@ public static partial class Scenes
         // The toolbar (a tool is a button); each tool the TV remote reaches has a highlight (RemoteControl's
         // slots 0-6).
         GameObject mainUI = Ui("MainUI", canvas);
+        Transform bar = mainUI.transform;
         var highlights = new Image[7];
-        Image HighlightOf(GameObject tool, int slot)
-        {
-            Image h = Mark(tool.transform);
-            if (slot >= 0) highlights[slot] = h;
-            return h;
-        }
-        GameObject Tool(string name, UnityAction click, Transform parent = null)
-        {
-            GameObject tool = Ui(name, parent ?? mainUI.transform, typeof(Image));
-            if (click != null) tool.AddComponent<Button>().onClick.AddListener(click);
-            return tool;
-        }
-        GameObject holography = Tool("Holography", null);
-        Image holographyHighlight = HighlightOf(holography, 0);
-        GameObject rotation = Tool("Rotation", null);
-        Image rotationHighlight = HighlightOf(rotation, -1);
-        GameObject language = Tool("Language", languageClose.OpenLange);
-        HighlightOf(language, 1);
-        GameObject audio = Tool("Audio", info.changeLanguage);
-        HighlightOf(audio, 2);
-        GameObject scene = Tool("Scene", sceneControl.SceneMode);
-        HighlightOf(scene, 3);
-        GameObject toggleUI = Tool("ToggleUI", ui.ToggleUI);
-        HighlightOf(toggleUI, 4);
-        GameObject screenShot = Tool("ScreenShot", shot.TakeScreenShot);
-        HighlightOf(screenShot, 5);
-        GameObject home = Tool("Home", ui.Goto_Home);
-        HighlightOf(home, 6);
-        GameObject rotateCamera = Tool("rotate_camera", bfCamera.changeBFCamera);
+        GameObject holography = Tool("Holography", bar, null);
+        Image holographyHighlight = highlights[0] = Mark(holography.transform);
+        GameObject rotation = Tool("Rotation", bar, null);
+        Image rotationHighlight = Mark(rotation.transform);
+        GameObject language = Tool("Language", bar, languageClose.OpenLange);
+        highlights[1] = Mark(language.transform);
+        GameObject audio = Tool("Audio", bar, info.changeLanguage);
+        highlights[2] = Mark(audio.transform);
+        GameObject scene = Tool("Scene", bar, sceneControl.SceneMode);
+        highlights[3] = Mark(scene.transform);
+        GameObject toggleUI = Tool("ToggleUI", bar, ui.ToggleUI);
+        highlights[4] = Mark(toggleUI.transform);
+        GameObject screenShot = Tool("ScreenShot", bar, shot.TakeScreenShot);
+        highlights[5] = Mark(screenShot.transform);
+        GameObject home = Tool("Home", bar, ui.Goto_Home);
+        highlights[6] = Mark(home.transform);
+        GameObject rotateCamera = Tool("rotate_camera", bar, bfCamera.changeBFCamera);
         // The scenery arrows, together as the walkthrough shows them.
         GameObject leftAndRight = Ui("leftandright", mainUI.transform);
-        GameObject left = Tool("left", sceneControl.ChangeSceneLeft, leftAndRight.transform);
-        GameObject right = Tool("right", sceneControl.ChangeSceneRight, leftAndRight.transform);
+        GameObject left = Tool("left", leftAndRight.transform, sceneControl.ChangeSceneLeft);
+        GameObject right = Tool("right", leftAndRight.transform, sceneControl.ChangeSceneRight);
         left.SetActive(false);
         right.SetActive(false);
 
@@ -118,7 +106,7 @@ public static partial class Scenes
         // The activation and success panels; the success panel has the shop.
         GameObject[] activationTexts = ActivationPanels(canvas, success, remote.gameObject, ui.GoWeb, ui.GoActivation, ui.HideActivationPanel);
         GameObject activationPanel = success.NOActiveSuccess, activeSuccessPanel = success.Success;
-        Tool("Shop", success.APPLeve_shop, activeSuccessPanel.transform);
+        Tool("Shop", activeSuccessPanel.transform, success.APPLeve_shop);
 
         // The language panel (each slot holds its label; the tiles under Choices), the eye-rest screens
         // on the canvas (the AR camera is off while resting) and what the screenshot hides.

@@ -10,22 +10,6 @@ public static partial class Scenes
     /// <summary>The language codes in the scripts' order cn, en, vn, th, de.</summary>
     static readonly string[] Codes = { "_cn", "_en", "_vn", "_th", "_de" };
 
-    /// <summary>A highlight that the TV remote turns on: an inactive image.</summary>
-    static Image Mark(Transform parent, string name = "Highlight")
-    {
-        GameObject h = Ui(name, parent, typeof(Image));
-        h.SetActive(false);
-        return h.GetComponent<Image>();
-    }
-
-    /// <summary>A button: an image that calls `click`.</summary>
-    static GameObject Clickable(string name, Transform parent, UnityAction click)
-    {
-        GameObject button = Ui(name, parent, typeof(Image));
-        button.AddComponent<Button>().onClick.AddListener(click);
-        return button;
-    }
-
     /// <summary>A text per language, text_cn ... text_de, inactive.</summary>
     static GameObject[] LanguageTexts(Transform panel)
     {
@@ -50,12 +34,12 @@ public static partial class Scenes
         Image[][] lights = { new Image[2], new Image[2], new Image[2], new Image[2] };
         void Option(string name, UnityAction click, int option)
         {
-            Transform button = Clickable(name, panel.transform, click).transform;
+            Transform button = Tool(name, panel.transform, click).transform;
             for (int i = 0; i < 4; i++) lights[i][option] = Mark(button, "Highlight" + Codes[i]);
         }
         Option("Buy", buy, 0);
         Option("Activation", activate, 1);
-        Clickable("Close", panel.transform, close);
+        Tool("Close", panel.transform, close);
         var remoteActive = panel.AddComponent<RemoteActive>();
         remoteActive.Image_cn = lights[0];
         remoteActive.Image_en = lights[1];
@@ -145,9 +129,9 @@ public static partial class Scenes
             languageTiles[i].GetComponent<Image>().sprite = sprites[i];
         }
         prefabs.SetActive(false);
-        GameObject openText = Clickable(textSwitch, panel.transform, languageClose.ButtonTextOpen);
+        GameObject openText = Tool(textSwitch, panel.transform, languageClose.ButtonTextOpen);
         tileLights[4] = Mark(openText.transform);
-        Clickable("Close", panel.transform, languageClose.CloseButton);
+        Tool("Close", panel.transform, languageClose.CloseButton);
         var languageControl = panel.AddComponent<LanguageControl>();
         languageControl.RemoteConsole = remote;
         languageControl.RemoteImageCountDown = slotLights;
@@ -196,7 +180,7 @@ public static partial class Scenes
             rest.TimeM[i] = Label("TimeM", panel.transform);
             rest.TimeS[i] = Label("TimeS", panel.transform);
             rest.End[i] = Ui("End", panel.transform, typeof(Image)).AddComponent<InputField>();
-            GameObject ok = Clickable("OK", panel.transform, rest.OnSubmit);
+            GameObject ok = Tool("OK", panel.transform, rest.OnSubmit);
             var remoteRest = panel.AddComponent<RemoteRestTime>();
             remoteRest.thisInput_text = rest.End[i];
             remoteRest.ImageBg = new[] { Mark(rest.End[i].transform), Mark(ok.transform) };

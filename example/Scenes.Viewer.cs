@@ -5,7 +5,6 @@
 // (ScreenShot), the walkthrough (SummaryControl) and the activation panels (RemoteActive,
 // ActiveSucces, RemoteActiveSuccessPanel).
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -51,38 +50,27 @@ public static partial class Scenes
         Transform canvas = Ui("Canvas", null, typeof(Canvas)).transform;
         // The toolbar; each tool has a highlight that the TV remote turns on (RemoteViewer's slots 0-6).
         GameObject mainUI = Ui("MainUI", canvas);
+        Transform bar = mainUI.transform;
         var highlights = new Image[7];
-        Image HighlightOf(GameObject tool, int slot)
-        {
-            Image h = Mark(tool.transform);
-            if (slot >= 0) highlights[slot] = h;
-            return h;
-        }
-        GameObject Tool(string name, UnityAction click)
-        {
-            GameObject tool = Ui(name, mainUI.transform, typeof(Image));
-            if (click != null) tool.AddComponent<Button>().onClick.AddListener(click);
-            return tool;
-        }
-        GameObject holographyBtn = Tool("Holography", holography.OnClick_holographySwitch);
-        Image holographyHighlight = HighlightOf(holographyBtn, 0);
-        GameObject rotation = Tool("Rotation", null);
-        Image rotationHighlight = HighlightOf(rotation, -1);
+        GameObject holographyBtn = Tool("Holography", bar, holography.OnClick_holographySwitch);
+        Image holographyHighlight = highlights[0] = Mark(holographyBtn.transform);
+        GameObject rotation = Tool("Rotation", bar, null);
+        Image rotationHighlight = Mark(rotation.transform);
         // The language button opens the language panel (Language_Close).
-        GameObject language = Tool("Language", null);
+        GameObject language = Tool("Language", bar, null);
         var languageClose = language.AddComponent<Language_Close>();
         language.AddComponent<Button>().onClick.AddListener(languageClose.OpenLange);
-        HighlightOf(language, 1);
-        GameObject info = Tool("Info", null);
-        HighlightOf(info, 2);
-        GameObject catalogue = Tool("Catalogue", viewer.OpenCataloguePanel);
-        HighlightOf(catalogue, 3);
-        GameObject screenShotTool = Tool("ScreenShot", screenShot.TakeScreenShot);
-        HighlightOf(screenShotTool, 4);
-        GameObject home = Tool("Home", back.APPLeve_home);
-        HighlightOf(home, 6);
-        Tool("Last", viewer.OnLastBut);
-        GameObject next = Tool("Next", viewer.OnNextBut);
+        highlights[1] = Mark(language.transform);
+        GameObject info = Tool("Info", bar, null);
+        highlights[2] = Mark(info.transform);
+        GameObject catalogue = Tool("Catalogue", bar, viewer.OpenCataloguePanel);
+        highlights[3] = Mark(catalogue.transform);
+        GameObject screenShotTool = Tool("ScreenShot", bar, screenShot.TakeScreenShot);
+        highlights[4] = Mark(screenShotTool.transform);
+        GameObject home = Tool("Home", bar, back.APPLeve_home);
+        highlights[6] = Mark(home.transform);
+        Tool("Last", bar, viewer.OnLastBut);
+        GameObject next = Tool("Next", bar, viewer.OnNextBut);
 
         // The info panel: the names of the current languages (under YuYan, which the name-text switch
         // shows or hides), and the intro text with its narration.
@@ -123,7 +111,7 @@ public static partial class Scenes
         GameObject animalNameInfo = Ui("animalNameInfo", gameUIObject.transform, typeof(AudioSource));
         GameObject introduction = Ui("Introduction", animalNameInfo.transform);
         gameUI.Introduction_t = Label("Introduction_t", introduction.transform);
-        HighlightOf(animalNameInfo, 5);
+        highlights[5] = Mark(animalNameInfo.transform);
         animalNameInfo.SetActive(false);
         gameUI.animalNameInfo = animalNameInfo;
         gameUI.MainCam = mainCamera.GetComponent<Camera>();
@@ -144,7 +132,7 @@ public static partial class Scenes
         grid.AddComponent<RemoteCatalogue>().remotecontrol = remote.gameObject;
         GameObject imageBg = Ui("ImageBg", cataloguePanel.transform, typeof(Image));
         imageBg.SetActive(false);
-        Ui("Close", cataloguePanel.transform, typeof(Image)).AddComponent<Button>().onClick.AddListener(viewer.OpenCataloguePanel);
+        Tool("Close", cataloguePanel.transform, viewer.OpenCataloguePanel);
         cataloguePanel.SetActive(false);
 
         // The activation panel (every sixth load in trial) and the success panel; ActiveSucces is on the

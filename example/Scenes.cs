@@ -2,6 +2,7 @@
 // they are given in the inspector, as blank placeholders named as the code expects. Each scene's
 // set-up is in a file of its own (Scenes.Home.cs, ...).
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -40,6 +41,22 @@ public static partial class Scenes
         go.AddComponent<RectTransform>();
         foreach (System.Type t in components) go.AddComponent(t);
         return go;
+    }
+
+    /// <summary>A tool or button: an image under the parent that calls `click` (none when null).</summary>
+    static GameObject Tool(string name, Transform parent, UnityAction click)
+    {
+        GameObject tool = Ui(name, parent, typeof(Image));
+        if (click != null) tool.AddComponent<Button>().onClick.AddListener(click);
+        return tool;
+    }
+
+    /// <summary>A highlight that the TV remote turns on: an inactive image.</summary>
+    static Image Mark(Transform parent, string name = "Highlight")
+    {
+        GameObject h = Ui(name, parent, typeof(Image));
+        h.SetActive(false);
+        return h.GetComponent<Image>();
     }
 
     static Text Label(string name, Transform parent)
