@@ -74,4 +74,19 @@ sealed class Game
     public object Static(string type, string member) { return Type(type).GetField(member, All).GetValue(null); }
     public void SetStatic(string type, string member, object value) { Type(type).GetField(member, All).SetValue(null, value); }
     public object Call(string type, string method, params object[] args) { return Type(type).GetMethod(method, All, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(null, args); }
+
+    /// <summary>The command that shows the game's message box.</summary>
+    public const string Message = "show ~ME~/~MeMessageBox/MessageBox";
+
+    /// <summary>The active game object at the path in the game's run, as GameObject.Find gives it (null if none).</summary>
+    public static dynamic Find(Game game, string path) { return game.Call("UnityEngine.GameObject", "Find", path); }
+
+    /// <summary>A user's run, in main: home (with the commands given there), then its main button; the
+    /// walkthrough of the first visit was seen before.</summary>
+    public static Game Enter(string language = "English", string atHome = "")
+    {
+        var game = new Game(language);
+        return game.Do("run 0.5\n" + atHome).Then(() => game.SetStatic("API", "isLearned_Main", true))
+            .Do("click Canvas/Menu_" + (language == "English" ? "en" : "de") + "/main\nrun 1");
+    }
 }

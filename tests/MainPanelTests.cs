@@ -2,24 +2,12 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static Game;
 
 /// <summary>The panels of the AR camera scene (main): languages, eye-rest timer, screenshot,
 /// walkthrough, holography and activation, run through the host as a user reaches them.</summary>
 public class MainPanelTests
 {
-    const string Message = "show ~ME~/~MeMessageBox/MessageBox";
-
-    /// <summary>A user's run, in main: home (with the commands given there), then its main button; the
-    /// walkthrough of the first visit was seen before.</summary>
-    static Game Enter(string language = "English", string atHome = "")
-    {
-        var game = new Game(language);
-        return game.Do("run 0.5\n" + atHome).Then(() => game.SetStatic("API", "isLearned_Main", true))
-            .Do("click Canvas/Menu_" + (language == "English" ? "en" : "de") + "/main\nrun 1");
-    }
-
-    static dynamic Find(Game game, string path) { return game.Call("UnityEngine.GameObject", "Find", path); }
-
     static int Number(Game game, string path) { return int.Parse(Find(game, path).GetComponent(game.Type("UnityEngine.UI.Text")).text); }
 
     static string Direction(Game game) { return ((object)((dynamic)game.Type("Vuforia.CameraDevice").GetProperty("Instance").GetValue(null)).Direction).ToString(); }

@@ -1,22 +1,12 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Game;
 
 /// <summary>The AR camera scene (main), run through the host as a new user reaches it.</summary>
 public class MainTests
 {
-    /// <summary>A user's run, in main: home, then its main button; the walkthrough of the first visit was seen before.</summary>
-    static Game Enter(string language = "English")
-    {
-        var game = new Game(language);
-        return game.Do("run 0.5").Then(() => game.SetStatic("API", "isLearned_Main", true))
-            .Do("click Canvas/Menu_" + (language == "English" ? "en" : "de") + "/main\nrun 1");
-    }
-
     static List<string> Languages(Game game) { return (List<string>)game.Static("Language", "listLanguage"); }
-
-    /// <summary>The active game object at the path, as GameObject.Find gives it (null if none).</summary>
-    static dynamic Find(Game game, string path) { return game.Call("UnityEngine.GameObject", "Find", path); }
 
     static dynamic Animation(Game game, string path) { return Find(game, path).GetComponent(game.Type("UnityEngine.Animation")); }
 

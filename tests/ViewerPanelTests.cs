@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Game;
 
 /// <summary>The viewer's panels (languages, eye-rest timer, screenshot, walkthrough, activation), reached from home's viewer
 /// button as a new user does.</summary>
@@ -12,9 +13,6 @@ public class ViewerPanelTests
     static string Taps(int callouts) { return string.Concat(Enumerable.Repeat("\ntap Canvas/Summary/background", callouts)); }
     /// <summary>Five more trial animals: the sixth load opens the activation panel.</summary>
     static readonly string SixthLoad = string.Concat(Enumerable.Repeat("\nclick Canvas/MainUI/Next\nrun 0.6", 5));
-    const string Message = "show ~ME~/~MeMessageBox/MessageBox";
-
-    static dynamic Find(Game game, string path) { return game.Call("UnityEngine.GameObject", "Find", path); }
 
     [Fact]
     public void LanguageButtonShowsTheSlotsAndTheDroppedLanguagesAreSavedOnClose()

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Game;
 
 /// <summary>The viewer scene, reached from home by the viewer button as a new user does.</summary>
 public class ViewerTests
@@ -10,7 +11,6 @@ public class ViewerTests
     static readonly string ViewerButton = "click Canvas/Menu_en/viewer\nrun 1" + string.Concat(Enumerable.Repeat("\ntap Canvas/Summary/background", 8));
     static readonly string ToViewer = "run 0.5\n" + ViewerButton;
 
-    static dynamic Find(Game game, string path) { return game.Call("UnityEngine.GameObject", "Find", path); }
     static dynamic Get(Game game, dynamic go, string type) { return go.GetComponent(game.Type(type)); }
 
     [Fact]
