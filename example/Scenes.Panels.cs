@@ -22,11 +22,11 @@ public static partial class Scenes
         return texts;
     }
 
-    /// <summary>The activation panel (a locked animal in trial): its text in each language, buy,
-    /// activate and close, with RemoteActive walking buy (0) and activate (1), each with a highlight
-    /// per language (cn, en, vn, th); and the success panel that ActiveSucces shows on "OnSuccess",
-    /// with its text in each language and the TV remote's hints (RemoteActiveSuccessPanel). Returns
-    /// the activation panel's texts.</summary>
+    /// <summary>The activation panel (in trial: a locked card in main, every sixth animal in the
+    /// viewer): its text in each language, buy, activate and close, with RemoteActive walking buy (0)
+    /// and activate (1), each with a highlight per language (cn, en, vn, th); and the success panel
+    /// that ActiveSucces shows on "OnSuccess", with its text in each language and the TV remote's
+    /// hints (RemoteActiveSuccessPanel). Returns the activation panel's texts.</summary>
     static GameObject[] ActivationPanels(Transform canvas, ActiveSucces success, GameObject remote, UnityAction buy, UnityAction activate, UnityAction close)
     {
         GameObject panel = Ui("ActivationPanel", canvas);

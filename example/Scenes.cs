@@ -1,6 +1,7 @@
 // The scene set-up: for each scene, the objects its scripts find by name or tag and the fields
 // they are given in the inspector, as blank placeholders named as the code expects. Each scene's
-// set-up is in a file of its own (Scenes.Home.cs, ...).
+// set-up is in a file of its own (Scenes.Home.cs, ...); the panels main and viewer share are in
+// Scenes.Panels.cs.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
