@@ -106,6 +106,7 @@ public class EduSystem : MonoBehaviour
 
     bool isRead;
     int page;
+    int group;
     int answer_idx;
     string answer = string.Empty;
 
@@ -482,11 +483,11 @@ public class EduSystem : MonoBehaviour
             return;
         }
         // Starts over from a reordered list when fewer than four names remain. For example, with
-        // 30 names, page 7 needs 28 to 32, which is more than 30. This needs at least four icons,
+        // 30 names, group 7 needs 28 to 32, which is more than 30. This needs at least four icons,
         // or GetRange throws.
-        if (page * 4 + 4 > nameList.Count)
+        if (group * 4 + 4 > nameList.Count)
         {
-            page = 0;
+            group = 0;
             // Reorders the names at random. Rounds take consecutive groups of four from this
             // order.
             nameList = nameList.OrderBy(n => Random.Range(0f, 1f)).ToList();
@@ -497,7 +498,7 @@ public class EduSystem : MonoBehaviour
 
         List<string> langList = Language.listLanguage;
         // Needs cardArr and answerArr to hold at least four entries each, one per chosen name.
-        List<string> currChooseList = nameList.GetRange(page * 4, 4);//每一局的时候随机选四种
+        List<string> currChooseList = nameList.GetRange(group * 4, 4);//每一局的时候随机选四种
 
 
 
@@ -549,6 +550,7 @@ public class EduSystem : MonoBehaviour
             audioSouce.Stop();
         playQuestSound();
         page++;
+        group++;
         // The cast avoids integer division. After the fifth question this is 5 / 20 = 0.25.
         progressbar.value = (float)(page) / (float)(total);
     }
@@ -558,6 +560,7 @@ public class EduSystem : MonoBehaviour
     public void restart()
     {
         page = 0;
+        group = 0;
         progressbar.value = 0;
         progressbar.gameObject.SetActive(true);
         // A 0 score over a nonzero total turns every star off, so the previous result does not

@@ -138,11 +138,11 @@ public class EducationTests
     }
 
     [Fact]
-    public void NamesAreShuffledAgainWhenFewerThanFourRemain()
+    public void NamesAreShuffledAgainWhenFewerThanFourRemainAndTheTwentyRoundsStillEnd()
     {
         var game = new Game();
         string[] six = null;
-        game.Do(Enter).Then(() =>
+        string output = game.Do(Enter).Then(() =>
         {
             dynamic names = Field(game, "nameList");
             names.RemoveRange(6, names.Count - 6);
@@ -152,9 +152,11 @@ public class EducationTests
                 string[] now = ((IEnumerable)Field(game, "nameList")).Cast<string>().ToArray();
                 Assert.Equal(six.OrderBy(n => n), now.OrderBy(n => n));
                 Assert.NotEqual(six, now);
-                Assert.Equal(1, (int)Field(game, "page"));
+                Assert.Equal(2, (int)Field(game, "page"));
                 Assert.Contains(Field(game, "answer"), now.Take(4));
+                Play(game, 1, round => true, () => game.Do("show Canvas/finishPanel"));
             });
         }).Run();
+        Assert.Contains("finishPanel active", output);
     }
 }
