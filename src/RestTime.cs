@@ -101,10 +101,11 @@ public class RestTime : MonoBehaviour
 				//游戏外时间
 				RestTimeValue.Time_GameOUT = TimerHelper.Now () - time;
 				
-				// Both counters are reduced by the time away. For a play count that counts up,
-				// this pushes it below zero, and Update then counts it back up through that gap.
+				// Both counters are reduced by the time away. A play count that this takes below zero
+				// starts again from zero, as after a rest.
 				RestTimeValue.TimeStartS -= RestTimeValue.Time_GameOUT;
 				RestTimeValue.TimeENDS -= RestTimeValue.Time_GameOUT;
+				if (RestTimeValue.TimeStartS < 0) RestTimeValue.TimeStartS = 0;
 				
 		
 			}
@@ -155,7 +156,7 @@ public class RestTime : MonoBehaviour
 		this.GetComponent<RestTime> ().enabled = false;
 	}
 	
-	void OnApplicationFocus()
+	void OnApplicationFocus(bool hasFocus)
 	{
 		
 		
@@ -171,8 +172,9 @@ public class RestTime : MonoBehaviour
 		}
 		
 	
-		// The flag is only ever cleared here and in the else branch; it is never set to true, so
-		// the restore path depends on isInput alone.
+		// The flag is only ever cleared here and in the else branch; it is never set to true. The
+		// saved time is restored only when focus comes back after a pause saved it, so a focus
+		// change without a pause keeps the counters as they are.
 		if(RestTimeValue.isCallOnApplicationFocus)
 		{
 			RestTimeValue.isCallOnApplicationFocus = false;
@@ -184,21 +186,22 @@ public class RestTime : MonoBehaviour
 			{
 				isInput = false;
 				return ;
-			}else
+			}else if(hasFocus && RestTimeValue.isCallOnApplicationPause)
 			{
 				RestoreData();
 				RestTimeValue.isCallOnApplicationFocus = false;
+				RestTimeValue.isCallOnApplicationPause = false;
 			}
 			
 			
 			
 		}
 	}
-	void OnApplicationPause()
+	void OnApplicationPause(bool pause)
 	{
 		
-		// Saves on every pause callback, including resume, because the method takes no pause flag.
-		if(!RestTimeValue.isCallOnApplicationFocus)
+		// Saves when the app is paused, not when it resumes, so the save time is when it left.
+		if(pause && !RestTimeValue.isCallOnApplicationFocus)
 		{
 			
 			RestTimeValue.isCallOnApplicationPause = true;

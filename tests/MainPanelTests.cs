@@ -117,6 +117,36 @@ public class MainPanelTests
     }
 
     [Fact]
+    public void TimeAwayComesOffThePlayCountOnlyOnReturnFromAPauseAndNeverBelowZero()
+    {
+        // Ten minutes played; focus lost and back (the notification shade), then a pause of five minutes.
+        Game game = Enter();
+        long shade = 0, paused = 0;
+        System.Action<string, bool> send = (message, value) => game.Call("UnityEngine.Engine", "SendToAll", message, value);
+        System.Action<Game, long> savedAgo = (run, seconds) => run.Call("UnityEngine.PlayerPrefs", "SetString", "TimeS", ((long)run.Call("TimerHelper", "Now") - seconds).ToString());
+        game.Then(() =>
+        {
+            game.SetStatic("RestTimeValue", "TimeStartS", 600L);
+            send("OnApplicationFocus", false);
+            send("OnApplicationFocus", true);
+            shade = (long)game.Static("RestTimeValue", "TimeStartS");
+            send("OnApplicationFocus", false);
+            send("OnApplicationPause", true);
+            savedAgo(game, 300);
+            send("OnApplicationPause", false);
+            send("OnApplicationFocus", true);
+            paused = (long)game.Static("RestTimeValue", "TimeStartS");
+        }).Run();
+        Assert.Equal(600, shade);
+        Assert.InRange(paused, 298, 300);
+        // The timer last saved a day ago when main starts: the count starts from zero, not far below it.
+        var later = new Game();
+        later.Do("run 0.5").Then(() => { later.SetStatic("API", "isLearned_Main", true); later.SetStatic("RestTimeValue", "TimeStartS", 600L); })
+            .Do("click Canvas/Menu_en/main").Then(() => savedAgo(later, 86400)).Do("run 2").Run();
+        Assert.InRange((long)later.Static("RestTimeValue", "TimeStartS"), 0, 5);
+    }
+
+    [Fact]
     public void ScreenShotHidesTheUIShowsTheLogoSavesAPngAndSaysSo()
     {
         Game game = Enter();
