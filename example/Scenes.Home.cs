@@ -69,6 +69,7 @@ public static partial class Scenes
         remote.ImageCount_th = Highlights();
         remote.RemoteImageCount_cn = System.Array.ConvertAll(buttons[0], b => b.GetComponent<Image>());
         remote.RemoteImageCount_vn = System.Array.ConvertAll(buttons[2], b => b.GetComponent<Image>());
+        remote.RemoteImageCount_th = System.Array.ConvertAll(buttons[3], b => b.GetComponent<Image>());
     }
 
     static Sprite[] Highlights()

@@ -86,8 +86,8 @@ public class EduSystem : MonoBehaviour
 
     bool _audioSwitch = true;
     /// <summary>
-    /// Any assignment stops the question voice. Later clips still check the source state, not this
-    /// flag.
+    /// Any assignment stops the question voice. While it is off, later question clips are not
+    /// played.
     /// </summary>
     public bool AudioSwitch {
         get {
@@ -769,7 +769,7 @@ public class EduSystem : MonoBehaviour
             audioSouce.clip = effect;
 
             yield return new WaitForEndOfFrame();
-            audioSouce.Play();
+            if (_audioSwitch) audioSouce.Play();
             // The next language starts only after the current clip ends.
             while (audioSouce.isPlaying)
             {

@@ -48,7 +48,7 @@ public class LoadSceneAnimation : MonoBehaviour
         sum += text_.Length;
         for (int i = text_.Length; i < sum; i++)
         {
-            text.text += text_[i];
+            text.text += text_[text.text.Length];
             yield return new WaitForSeconds(0.02f);
         }
         StartCoroutine("Load");

@@ -162,7 +162,7 @@ public class RemoteHome: MonoBehaviour {
 					BtnCount_th [i].GetComponent<Image> ().sprite = ImageCountBack_th [i];
 					BtnCount_th [i].GetComponent<Image> ().SetNativeSize ();
 				}
-				if (Index < RemoteImageCount_vn.Length && Index < 3) {
+				if (Index < RemoteImageCount_th.Length && Index < 3) {
 					Index++;
 				} else {
 					Index = 0;

@@ -71,7 +71,7 @@ public class RestTime : MonoBehaviour
 		for (int i = 0;i<5;i++)
 		{
 			//只允许输入数字
-			End [i].characterValidation = InputField.CharacterValidation.Decimal;
+			End [i].characterValidation = InputField.CharacterValidation.Integer;
 			
 			//指定输入框键盘类型
 			End [i].keyboardType = TouchScreenKeyboardType.NumberPad;
@@ -301,8 +301,8 @@ public void RestoreData()
 			int_a = long.Parse(a[0].text.Trim()); 
 			int_b = long.Parse(b[0].text.Trim());
 			
-			// Answer text that is not a number, such as "." allowed by Decimal validation, makes
-			// long.Parse throw.
+			// Answer text that is not a number, such as a lone "-" allowed by Integer validation,
+			// makes long.Parse throw.
 			if(long.Parse(End[0].text.Trim())==int_a*int_b)
 			{
 				
@@ -534,8 +534,10 @@ public void RestoreData()
 	private int GetRandomSeed()
 	{
 		byte[] bytes = new byte[4];
-		System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider();
-		rng.GetBytes(bytes);
+		using (System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
+		{
+			rng.GetBytes(bytes);
+		}
 		return BitConverter.ToInt32(bytes, 0);
 	}
 	
@@ -655,10 +657,9 @@ public void RestoreData()
 				{
 					MainCamin.gameObject.SetActive(true);
 				}
-			   	// orGame stays 1 here even though the play screen is back, so until a correct
-			   	// answer or a restore clears it, a save now brings back the rest screen on the
-			   	// next Start.
-			   	RestTimeValue.orGame = 1;
+			   	// The rest is over and the play screen is back, so a save now brings back play
+			   	// on the next Start.
+			   	RestTimeValue.orGame = 0;
 				EndGame = false;							
 				// After a rest, play time starts over from zero.
 				RestTimeValue.TimeStartS = 0;

@@ -154,6 +154,7 @@ public class ScreenShot : MonoBehaviour
 
         LogoCanvas.gameObject.SetActive(false);
 		GameObject.Destroy ( shotCam.gameObject ) ;
+		GameObject.Destroy ( rt ) ;
 		yield return new WaitForEndOfFrame();
 		
 		if(Language.language == "_en"){

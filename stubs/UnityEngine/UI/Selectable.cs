@@ -42,7 +42,7 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public enum CharacterValidation { None = 0, Decimal = 2 }
+        public enum CharacterValidation { None = 0, Integer = 1, Decimal = 2 }
 
         string textValue = "";
         public CharacterValidation characterValidation;
@@ -66,7 +66,7 @@ namespace UnityEngine.UI
         {
             if (c >= '0' && c <= '9') return true;
             if (c == '-') return textValue.Length == 0;
-            return c == '.' && !textValue.Contains(".");
+            return c == '.' && characterValidation == CharacterValidation.Decimal && !textValue.Contains(".");
         }
 
         /// <summary>True while this field is the selection (it was selected or pressed last) and can take input.</summary>
