@@ -80,13 +80,15 @@ public class Language_Close : MonoBehaviour {
         }
         else
         {
-            LanguageBtn.GetComponent<Image>().sprite = LanguageUI[4];
+            // cn, vn and th have their own sprite and marker, as in CloseButton; any other code
+            // shows German.
+            LanguageBtn.GetComponent<Image>().sprite = LanguageUI[Language.language == "_cn" ? 0 : Language.language == "_vn" ? 2 : Language.language == "_th" ? 3 : 4];
             // Returns before CloseBtn[0] is shown when any name marker is unassigned.
             if (CnName == null || VnName == null || ThName == null) return;
-            CnName.SetActive(false);
-            VnName.SetActive(false);
-            ThName.SetActive(false);
-            DeName.SetActive(true);
+            CnName.SetActive(Language.language == "_cn");
+            VnName.SetActive(Language.language == "_vn");
+            ThName.SetActive(Language.language == "_th");
+            DeName.SetActive(Language.language != "_cn" && Language.language != "_vn" && Language.language != "_th");
         }
         // The first slot's close button is always shown once Start gets this far.
         CloseBtn[0].SetActive(true);
@@ -287,7 +289,7 @@ public class Language_Close : MonoBehaviour {
         {
             GameObject ObjLanguage = (GameObject)Instantiate(ListChoiceLangue[1]);
             ObjLanguage.name = ListChoiceLangue[1].GetComponent<Image>().sprite.name;
-            ObjLanguage.transform.parent = Language_n[1].transform;
+            ObjLanguage.transform.parent = Language_n[0].transform;
             ObjLanguage.transform.localScale = new Vector3(1, 1, 1);
             ObjLanguage.transform.localPosition = new Vector3(0, 0, 0);
             Language_txt[0].text = ChoiceTxt[1].text;       //Choose
@@ -300,12 +302,12 @@ public class Language_Close : MonoBehaviour {
         }
         else
         {
-            GameObject ObjLanguage = (GameObject)Instantiate(ListChoiceLangue[3]);
-            ObjLanguage.name = ListChoiceLangue[3].GetComponent<Image>().sprite.name;
-            ObjLanguage.transform.parent = Language_n[3].transform;
+            GameObject ObjLanguage = (GameObject)Instantiate(ListChoiceLangue[4]);
+            ObjLanguage.name = ListChoiceLangue[4].GetComponent<Image>().sprite.name;
+            ObjLanguage.transform.parent = Language_n[0].transform;
             ObjLanguage.transform.localScale = new Vector3(1, 1, 1);
             ObjLanguage.transform.localPosition = new Vector3(0, 0, 0);
-            Language_txt[0].text = ChoiceTxt[3].text;    //wählen Sie    
+            Language_txt[0].text = ChoiceTxt[4].text;    //wählen Sie    
             Language_txt[1].text = dewen_txt;         //Sprache auswählen
             Language_txt[2].text = dewen_txt;         //Sprache auswählen
         

@@ -48,6 +48,28 @@ public class MainPanelTests
     }
 
     [Fact]
+    public void WithNoSavedLanguagesThePanelPutsTheSystemLanguageInTheFirstSlot()
+    {
+        static string Open(Game game) => game.Then(() => ((IList)game.Static("Language", "listLanguage")).Clear())
+            .Do("click Canvas/MainUI/Language\nrun 0.1\nshow Canvas/LanguageObj/Language_0\nshow Canvas/LanguageObj/Language_1\nclick Canvas/LanguageObj/Close").Run().Replace("\r", "");
+        string english = Open(Enter());
+        Assert.Contains("Language_0 active\n  Text active text=\"English\"\n    Highlight inactive\n  _en active sprite=_en\nLanguage_1 active\n  Text active text=\"Choose a language\"", english);
+        Assert.DoesNotContain("exception", english);
+        Game german = Enter("German");
+        Assert.Contains("Language_0 active\n  Text active text=\"Deutsch\"\n    Highlight inactive\n  _de active sprite=_de\nLanguage_1 active\n  Text active text=\"Sprache auswählen\"", Open(german));
+        Assert.Contains("LanguageDG\ts:_de,", Prefs(german));
+    }
+
+    [Fact]
+    public void SavedChineseLanguageShowsOnTheLanguageButtonAndMarkers()
+    {
+        var game = new Game();
+        string output = game.Then(() => game.Call("UnityEngine.PlayerPrefs", "SetString", "LanguageDG", "_cn,")).Do("run 0.5")
+            .Then(() => game.SetStatic("API", "isLearned_Main", true)).Do("click Canvas/Menu_cn/main\nrun 1\nshow Canvas/MainUI/Language").Run().Replace("\r", "");
+        Assert.Contains("Language active sprite=_cn\n  Highlight inactive\n  CnName active\n  VnName inactive\n  ThName inactive\n  DeName inactive", output);
+    }
+
+    [Fact]
     public void SavedLanguageListIsReadBackByHome()
     {
         // The remote: the toolbar's language tool, delete English from the first slot, German there, English next.
