@@ -150,7 +150,7 @@ public static partial class Scenes
         RestPanels(rest, rest.transform, mainCamera.GetComponent<Camera>());
 
         // The walkthrough of the first visit: eight callouts (the TV variant skips the last), the
-        // toolbar's controls one by one; the last lifts none, as the end returns positions[index - 2].
+        // toolbar's controls one by one; the last lifts none.
         // It comes after RestTime, whose Start then listens for the remote's FestYK already.
         Walkthrough(canvas, "Callout", new[] { next.transform, holographyBtn.transform, language.transform, info.transform, catalogue.transform,
             screenShotTool.transform, home.transform, null }, rotation.transform, remote.gameObject);

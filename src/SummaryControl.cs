@@ -43,6 +43,9 @@ public class SummaryControl : MonoBehaviour {
 
 	private Transform preParent;
 
+	// The control now above the dim background (the last one lifted), which goes back to preParent.
+	private Transform lifted;
+
 	private int index = 1;
 
 	public Sprite[] CloudImage_cn;
@@ -139,6 +142,7 @@ public class SummaryControl : MonoBehaviour {
 		// returned on the next press.
 		preParent = positions [0].parent;
 		positions [0].SetParent (layer3);
+		lifted = positions [0];
 
 		// Picks the callout set by language; any other value leaves both fields null, and the next
 		// two lines then fail.
@@ -179,9 +183,8 @@ public class SummaryControl : MonoBehaviour {
 			// Runs on the press after the last callout is shown, since index is one past it;
 			// closes the walkthrough, records it as seen and shows the remote panel.
 			if (index == currentUIPositions.Length) {
-				// Index was incremented after the last step, so positions[index - 2] is the
-				// control currently lifted to layer3; it goes back to the parent it came from.
-				positions [index - 2].transform.SetParent (preParent);
+				// The control still lifted to layer3 goes back to the parent it came from.
+				lifted.SetParent (preParent);
 				currentParentOfSummary.SetActive (false);
 
 				background.SetActive (false);
@@ -218,9 +221,9 @@ public class SummaryControl : MonoBehaviour {
 					if (Application.loadedLevelName.Contains ("main")) {
 						// Controls named leftandright have their children shown only while that
 						// control is highlighted.
-						if(positions[index-1].name.Contains("leftandright"))
+						if(lifted.name.Contains("leftandright"))
 						{
-							foreach (Transform child in positions[index-1]) 
+							foreach (Transform child in lifted) 
 							{
 								child.gameObject.SetActive(false);
 							}
@@ -228,9 +231,9 @@ public class SummaryControl : MonoBehaviour {
 						}
 					}
 
-					// positions[i-1] is put back with the preParent saved when it was lifted,
+					// The lifted control is put back with the preParent saved when it was lifted,
 					// before preParent is overwritten below.
-					positions [i-1].SetParent (preParent);
+					lifted.SetParent (preParent);
 					currentUIPositions [i].gameObject.SetActive (true);
 					// A null slot in positions means that step shows only a callout and lifts no
 					// control.
@@ -239,6 +242,7 @@ public class SummaryControl : MonoBehaviour {
 						// returned before the next is lifted.
 						preParent = positions [i].parent;
 						positions [i].SetParent (layer3);
+						lifted = positions [i];
 
 						if (Application.loadedLevelName.Contains ("main")) {
 							if(positions[index].name.Contains("leftandright"))

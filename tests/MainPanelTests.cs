@@ -165,6 +165,14 @@ public class MainPanelTests
     }
 
     [Fact]
+    public void TvWalkthroughSkippingAStepPutsEveryControlBack()
+    {
+        string keys = string.Concat(Enumerable.Repeat("key JoystickButton0\n", 8));
+        string output = new Game().Do("run 0.5\nkey LeftArrow\nclick Canvas/Menu_en/main\nrun 1\n" + keys + "show Canvas/Summary\nshow Canvas/MainUI/ToggleUI").Run();
+        Assert.Contains("no object Canvas/Summary\nToggleUI active", output);
+    }
+
+    [Fact]
     public void HolographyHidesTheUIAndAnimalsOnTheFrontCameraAndReturnBringsThemBack()
     {
         Game game = Enter();

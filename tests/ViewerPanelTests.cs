@@ -87,6 +87,21 @@ public class ViewerPanelTests
         Assert.Contains("no object Canvas/Summary\nRemoteControl active\npref isLearned_Viewer = 1", output);
     }
 
+    /// <summary>A scene's walkthrough may end on a control (here Last) or have a step that shows only a callout (a null slot).</summary>
+    [Fact]
+    public void WalkthroughPutsBackTheLastControlAndGoesOnPastACalloutOnlyStep()
+    {
+        static string Walk(Game game, int slot, string control) => game.Do(ToViewer).Then(() =>
+            Find(game, "Canvas/Summary").GetComponent(game.Type("SummaryControl")).positions[slot] = control == null ? null : Find(game, control).transform)
+            .Do(string.Concat(Enumerable.Repeat("key JoystickButton0\n", 8)) + "show Canvas/Summary\nshow Canvas/MainUI/Last\nshow Canvas/MainUI/Language").Run();
+        Assert.Contains("no object Canvas/Summary\nLast active", Walk(new Game(), 7, "Canvas/MainUI/Last"));
+        var game = new Game();
+        string output = Walk(game, 2, null);
+        Assert.Contains("no object Canvas/Summary\nLast active", output);
+        Assert.Contains("Language active", output);
+        Assert.DoesNotContain("exception", output);
+    }
+
     [Fact]
     public void WalkthroughIsSkippedOnceLearned()
     {
