@@ -193,11 +193,8 @@ public class GameUI : MonoBehaviour
 			} else if (Language.language == "_en") {
 				
 				API.LoadBundle(animalName_ui+"_en", OnRead);
-				TH_cnname.text = animalName_CN[animalKey].Replace("_"," ");
-				TH_enname.text = animalModelDic[animalKey].Replace("_"," ");
-				TH_pyname.text = animalName_PY[animalKey].Replace("_"," ");
-				TH_thname.text = animalName_TH[animalKey].Replace("_"," ");
-				TH_dename.text = animalName_DE[animalKey].Replace("_"," ");
+				DEYU_EN_name.text = animalModelDic[animalKey].Replace("_"," ");
+				DEYU_DE_name.text = animalName_DE[animalKey].Replace("_"," ");
 				if(animalNameInfo != null){
 				animalNameInfo.GetComponent<AudioSource>().Stop();
 				}
@@ -258,6 +255,7 @@ public class GameUI : MonoBehaviour
 		Messenger.RemoveListener("CloseLanguage",CloseLanguage);
 		Messenger.RemoveListener("CloseAudioCount",CloseAudioCount);
 		Messenger.RemoveListener("holography_Info_Open",holography_Info_Open);
+		Messenger.RemoveListener("holography_Info_Close",holography_Info_Close);
 		Messenger.RemoveListener("JoystickButton3",animalInfo);
 		AnimalNameCount[0].SetActive(false);
 		AnimalNameCount[1].SetActive(false);
@@ -446,8 +444,8 @@ public class GameUI : MonoBehaviour
 
 
 	/// <summary>
-	/// Shows the floating name display for the current language again. Chinese and English use
-	/// index 0, Vietnamese 1, Thai 2 and any other code 3.
+	/// Shows the floating name display for the current language again, the one Start turned on:
+	/// Chinese uses index 0, Vietnamese 1, Thai 2, and English and any other code 3.
 	/// </summary>
 	void holography_Info_Close(){
 
@@ -457,7 +455,7 @@ public class GameUI : MonoBehaviour
 
 		} else if (Language.language == "_en") { //开启漂浮全息图
 
-			AnimalNameCount [0].SetActive (true);
+			AnimalNameCount [3].SetActive (true);
 			
 		} else if (Language.language == "_vn") { //开启漂浮全息图
 
@@ -483,14 +481,14 @@ public class GameUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Plays the most recently loaded narration, but only while the panel is open (ONoff false).
-	/// Afterwards it refreshes PlayIngOff in every case.
+	/// Plays the most recently loaded narration, but only while the panel is open (ONoff false) and
+	/// a clip was loaded. Afterwards it refreshes PlayIngOff in every case.
 	/// </summary>
 	void OnPlayAudio()
     {
 		if(animalNameInfo == null)
 			return;
-        if (ONoff == false)
+        if (ONoff == false && adiu != null)
         {
 			if (Language.language == "_cn") {
 
@@ -543,6 +541,7 @@ public class GameUI : MonoBehaviour
             
             // Other listeners learn that narration has started.
             Messenger.Broadcast("InfoAudio");
+            CancelInvoke ("DelaySend");
             Invoke("DelaySend", animalNameInfo.GetComponent<AudioSource>().clip.length);
 
         }

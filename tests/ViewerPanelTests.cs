@@ -103,6 +103,27 @@ public class ViewerPanelTests
     }
 
     [Fact]
+    public void ClosingHolographyInEnglishShowsTheEnglishNamesAndNoneOnceTheScreenIsDetached()
+    {
+        static string Holography(Game game, bool detach) => game.Do(ToViewer + Taps(8) + "\nclick Canvas/MainUI/Holography\nrun 1")
+            .Then(() => { if (detach) Find(game, "Canvas/GameUI").GetComponent(game.Type("GameUI")).OnRemove(); })
+            .Do("click holography_Cam/UI/Return\nrun 1\nshow Canvas/GameUI/YuYan").Run().Replace("\r", "");
+        string output = Holography(new Game(), false);
+        Assert.Contains("  CNEN inactive", output);
+        Assert.Contains("  DEYU active", output);
+        Assert.DoesNotMatch("\n  [A-Z]+ active", Holography(new Game(), true));
+    }
+
+    [Fact]
+    public void ClosingTheLanguagePanelOnEnglishShowsTheCurrentAnimalsEnglishNames()
+    {
+        string output = new Game().Do(ToViewer + Taps(8) + "\nclick Canvas/MainUI/Language\nrun 0.1\ndrag Canvas/LanguageObj/Choice_cn_0 0 300\nrun 0.1"
+            + "\nclick Canvas/LanguageObj/Close\nrun 0.5\nclick Canvas/MainUI/Next\nrun 2\nclick Canvas/MainUI/Language\nrun 0.1\ndrag Canvas/LanguageObj/Choice_en_1 -200 300"
+            + "\nrun 0.1\nclick Canvas/LanguageObj/Close\nrun 0.5\nshow Canvas/GameUI/YuYan/DEYU").Run().Replace("\r", "");
+        Assert.Contains("DEYU active\n  DEYU_EN_name active text=\"walrus\"\n  DEYU_DE_name active text=\"Walross\"", output);
+    }
+
+    [Fact]
     public void WalkthroughIsSkippedOnceLearned()
     {
         var game = new Game();
