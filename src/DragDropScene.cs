@@ -34,7 +34,7 @@ public class DragDropScene : MonoBehaviour, IDragHandler, IPointerDownHandler, I
         {
             return;
         }
-        GetComponent<RectTransform>().pivot.Set(0.0f, 0.0f);
+        GetComponent<RectTransform>().pivot = new Vector2(0.0f, 0.0f);
         if (ObjLanguage == null)
         {
             return;

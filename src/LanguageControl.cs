@@ -189,7 +189,7 @@ public class LanguageControl : MonoBehaviour
                         //判断 下标0 后面有没有图片  有的话 继续循环 直到 没有车间
 
 
-                        if (ChoiceCount[i].GetComponent<BoxCollider2D>() == null)
+                        if (ChoiceCount[Index_Right].GetComponent<BoxCollider2D>() == null)
                         {
                             return;
                         }
