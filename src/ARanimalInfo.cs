@@ -32,6 +32,10 @@ public class ARanimalInfo : MonoBehaviour {
 	void Main_CloseAudioCount(){
 		AnimalPlay.Stop();
 		StopAllCoroutines();
+		if (animalPlayIng) {
+			animalPlayIng = false;
+			Messenger.Broadcast ("InfoAudioEnd");
+		}
 	}
 
 	void JoystickButton3(int arg1){
@@ -69,6 +73,11 @@ public class ARanimalInfo : MonoBehaviour {
 		Messenger.RemoveListener<string>("animalNameAR",animalName);
 		Messenger.RemoveListener("PlayAudio_info", IsPlayIng);
 		Messenger.RemoveListener ("OK_ARInfo", IsARInfo);
+		Messenger.RemoveListener("TouchAudio", IsTouchAudio);
+		Messenger.RemoveListener ("Main_CloseAudioCount", Main_CloseAudioCount);
+	}
+	void OnDestroy(){
+		OnRemove();
 	}
 	void Update () {
 	}

@@ -109,9 +109,9 @@ public class GesturesAction : MonoBehaviour
     void OnLoadedAnimalTouchSound()
     {
         
-        // This runs before the null check below, so a callback that arrives before any tap has
-        // selected an animal throws here. The same applies to currentSoundControl.
-        Animation animalAnimation = currentAnimalGO.GetComponent<Animation>();
+        // A callback that arrives when no animal is selected does nothing. currentSoundControl is
+        // not checked, so a selected object with no SoundControl above it throws below.
+        Animation animalAnimation = currentAnimalGO != null ? currentAnimalGO.GetComponent<Animation>() : null;
         float time = 1f;
         if (currentAnimalGO != null)
         {
@@ -316,6 +316,7 @@ public class GesturesAction : MonoBehaviour
                 {
                     if (dragObject == null)
                     {
+                        Invoke("UpdateCheckOnDraging", 0.3f);
                         return;
                     }
                     // The start scale is only refreshed while within the limit. Otherwise the
@@ -330,6 +331,7 @@ public class GesturesAction : MonoBehaviour
                 {
                     if (CheckIsFishMove(dragObject))
                     {
+                        Invoke("UpdateCheckOnDraging", 0.3f);
                         return;
                     }
 

@@ -94,7 +94,7 @@ public class GesturesAction2 : MonoBehaviour
             {
                 time = currentSoundControl.TachAudio.clip.length;
                 // Background sound is muted only when a touch clip exists, but DelayToStopAni
-                // always unmutes it when it finishes.
+                // always unmutes it when it finishes; it runs with or without a "touch" animation.
                 Messenger.Broadcast<bool>("SetBackgroundSound", false);
             }
             else if (animalAnimation != null && animalAnimation["touch"] != null)
@@ -122,6 +122,10 @@ public class GesturesAction2 : MonoBehaviour
             animalAnimation.Stop();
             animalAnimation.Play("touch");
             StartCoroutine(DelayToStopAni(animalAnimation, time));
+        }
+        else if (currentSoundControl.TachAudio != null && currentSoundControl.TachAudio.clip != null)
+        {
+            StartCoroutine(DelayToStopAni(null, time));
         }
     }
     IEnumerator DelayToStopAni(Animation animalAnimation, float time)
@@ -234,6 +238,7 @@ public class GesturesAction2 : MonoBehaviour
             {
                 if (dragObject == null)
                 {
+                    Invoke("UpdateCheckOnDraging", 0.3f);
                     return;
                 }
 
@@ -250,6 +255,7 @@ public class GesturesAction2 : MonoBehaviour
                 // leaves dragFingerIndex set until the next Started.
                 if (CheckIsFishMove(dragObject))
                 {
+                    Invoke("UpdateCheckOnDraging", 0.3f);
                     return;
                 }
 

@@ -135,14 +135,15 @@ public class GesturesActionMain : MonoBehaviour
 
     public void CanlAbout()
     {
-        // Adds a fresh TapRecognizer when the about panel closes. This adds another one on each
-        // call.
-        gameObject.AddComponent<TapRecognizer>();
+        // Adds a TapRecognizer when the about panel closes, unless one is already there.
+        if (GetComponent<TapRecognizer>() == null)
+            gameObject.AddComponent<TapRecognizer>();
         AboutPanel.SetActive(false);
     }
     private void OnTap(TapGesture gesture)
     {
-        if (Input.GetMouseButtonDown(0) && API.IsPointerOverUIObject())
+        // The tap comes after the finger lifts, so only the pointer test is made.
+        if (API.IsPointerOverUIObject())
         {
             return;
         }

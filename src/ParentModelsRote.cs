@@ -28,6 +28,12 @@ public class ParentModelsRote : MonoBehaviour {
         Messenger.AddListener("MainRetrunHome", APPLeve_home);
         Messenger.AddListener<string>("modelMain", RotationObj);
     }
+    void OnDestroy()
+    {
+        Messenger.RemoveListener("restRotPoinsMain", restRopoins);
+        Messenger.RemoveListener("MainRetrunHome", APPLeve_home);
+        Messenger.RemoveListener<string>("modelMain", RotationObj);
+    }
     // Update is called once per frame
     void Update()
     {
@@ -43,7 +49,7 @@ public class ParentModelsRote : MonoBehaviour {
         API.Log("str>>>>>>>>"+str+">>>>>>>>>>>>>>");
         if (str == KeyCode.RightArrow.ToString())
         {
-            if (RotationFloat < 0)
+            if (RotationFloat <= 0)
             {
                 RotationFloat = 340;
             }
@@ -54,13 +60,13 @@ public class ParentModelsRote : MonoBehaviour {
             this.currentIndex = this.sceneControl.activeTrackableEventHandlerList.Count - 1;
             TrackableEventHandler trackableEventHandler = (TrackableEventHandler)this.sceneControl.activeTrackableEventHandlerList[this.currentIndex];
             trackableEventHandler.subGo.transform.localEulerAngles = new Vector3(
-                trackableEventHandler.subGo.transform.localRotation.x,
-                trackableEventHandler.subGo.transform.localRotation.y + RotationFloat,
-                trackableEventHandler.subGo.transform.localRotation.z);
+                trackableEventHandler.subGo.transform.localEulerAngles.x,
+                trackableEventHandler.subGo.transform.localEulerAngles.y - 20,
+                trackableEventHandler.subGo.transform.localEulerAngles.z);
         }
         else if (str == KeyCode.LeftArrow.ToString())
         {
-            if (RotationFloat >=360)
+            if (RotationFloat >=340)
             {
                 RotationFloat = 0; 
             }
@@ -71,9 +77,9 @@ public class ParentModelsRote : MonoBehaviour {
             this.currentIndex = this.sceneControl.activeTrackableEventHandlerList.Count - 1;
             TrackableEventHandler trackableEventHandler = (TrackableEventHandler)this.sceneControl.activeTrackableEventHandlerList[this.currentIndex];
             trackableEventHandler.subGo.transform.localEulerAngles = new Vector3(
-                trackableEventHandler.subGo.transform.localRotation.x,
-                trackableEventHandler.subGo.transform.localRotation.y + RotationFloat,
-                trackableEventHandler.subGo.transform.localRotation.z);
+                trackableEventHandler.subGo.transform.localEulerAngles.x,
+                trackableEventHandler.subGo.transform.localEulerAngles.y + 20,
+                trackableEventHandler.subGo.transform.localEulerAngles.z);
 
         }
         else if (str == KeyCode.UpArrow.ToString())

@@ -20,6 +20,7 @@ public class RemoteViewer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Messenger.AddListener ("CloseRot", CloseRot); 
+		IsYKRot = false;
 		if (PlayerPrefs.GetInt ("IsYK") != 1) {
 			// In this case Index stays -1, so the first confirm press runs none of the toolbar
 			// actions.
@@ -40,10 +41,11 @@ public class RemoteViewer : MonoBehaviour {
 	}
 	void CloseRot(){
 		RotationObj.GetComponent<Image> ().sprite=RemoteImage [0];
+		IsYKRot = false;
 	}
 	/// <summary>
-	/// This is static, so rotation mode persists when the scene is reloaded. CloseRot resets only
-	/// the sprite, not this flag.
+	/// This is static, so Start clears it when the scene is loaded again; CloseRot clears it with
+	/// the sprite.
 	/// </summary>
 	public static bool IsYKRot=false;
 	void OnIsYKRot(){

@@ -151,6 +151,8 @@ public class SoundControl : MonoBehaviour
         API.UnLoadBundle("s_" + animalName + "_cn");
         API.UnLoadBundle("s_" + animalName + "_vn");
         API.UnLoadBundle("s_" + animalName + "_th");
+        // The touch/attack bundle of TachAudioObj, LoadSounds and PlayAttackSound.
+        API.UnLoadBundle("s_" + animalName);
     }
 
     private void AnimaInfo()

@@ -119,7 +119,8 @@ public class Viewer : MonoBehaviour
     public GameObject Rotation;
     public GameObject[] textCount;
     /// <summary>
-    /// Yaw offset in degrees added by the arrow keys, changed in steps of 20.
+    /// Yaw offset in degrees counted by the arrow keys, in steps of 20 from 0 to 340; each key turns
+    /// the container 20 degrees from its own angle.
     /// </summary>
     private float RotationFloat = 0;
     private FileStream fs;//文件读取
@@ -163,7 +164,8 @@ public class Viewer : MonoBehaviour
         }
     }
     /// <summary>
-    /// Resets the arrow-key rotation and zoom so the next model starts at 0 degrees and scale 1.
+    /// Resets the arrow-key rotation count to 0 and the zoom so the next model starts at scale 1;
+    /// the container keeps its angle.
     /// </summary>
     void restRopoins()
     {
@@ -228,6 +230,8 @@ public class Viewer : MonoBehaviour
         Messenger.RemoveListener("JoystickButton4", OpenCataloguePanel);
         Messenger.RemoveListener("JoystickButton10", GoWeb);
         Messenger.RemoveListener("JoystickButton13", GoActivation);
+        Messenger.RemoveListener<string>("model", RotationObj);
+        Messenger.RemoveListener("restRotPoins", restRopoins);
     }
 
     //播放游鱼移动的动画
@@ -1225,8 +1229,8 @@ public class Viewer : MonoBehaviour
         //右旋转
         if (str == "RightArrow")
         {
-            // Right arrow counts down: 0 → -20 on one press, and the next press jumps to 340.
-            if (RotationFloat < 0)
+            // Right arrow counts down: 0 → 340 on one press, then 320.
+            if (RotationFloat <= 0)
             {
                 RotationFloat = 340;
             }
@@ -1234,13 +1238,13 @@ public class Viewer : MonoBehaviour
             {
                 RotationFloat -= 20f;
             }
-            model.transform.GetChild(0).parent.localEulerAngles = new Vector3(model.transform.GetChild(0).localRotation.x, model.GetChild(0).localRotation.y + RotationFloat, model.transform.GetChild(0).localRotation.z);
+            model.transform.GetChild(0).parent.localEulerAngles = new Vector3(model.localEulerAngles.x, model.localEulerAngles.y - 20, model.localEulerAngles.z);
         }
         //左旋转
         if (str == "LeftArrow")
         {
-            // Left arrow counts up to 360 and the next press resets it to 0.
-            if (RotationFloat >= 360)
+            // Left arrow counts up to 340 and the next press goes back to 0.
+            if (RotationFloat >= 340)
             {
                 RotationFloat = 0;
             }
@@ -1248,7 +1252,7 @@ public class Viewer : MonoBehaviour
             {
                 RotationFloat += 20f;
             }
-            model.transform.GetChild(0).parent.localEulerAngles = new Vector3(model.GetChild(0).localRotation.x, model.transform.GetChild(0).localRotation.y + RotationFloat, model.GetChild(0).localRotation.z);
+            model.transform.GetChild(0).parent.localEulerAngles = new Vector3(model.localEulerAngles.x, model.localEulerAngles.y + 20, model.localEulerAngles.z);
         }
         //放大
         if (str == "UpArrow")

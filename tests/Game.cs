@@ -81,6 +81,14 @@ sealed class Game
     /// <summary>The active game object at the path in the game's run, as GameObject.Find gives it (null if none).</summary>
     public static dynamic Find(Game game, string path) { return game.Call("UnityEngine.GameObject", "Find", path); }
 
+    /// <summary>Whether a Messenger listener in the game's run still calls into the given script.</summary>
+    public static bool Hears(Game game, object script)
+    {
+        foreach (System.Collections.DictionaryEntry e in (System.Collections.IDictionary)game.Static("Messenger", "eventTable"))
+            if (Array.Exists(((Delegate)e.Value).GetInvocationList(), d => d.Target == script)) return true;
+        return false;
+    }
+
     /// <summary>A user's run, in main: home (with the commands given there), then its main button; the
     /// walkthrough of the first visit was seen before.</summary>
     public static Game Enter(string language = "English", string atHome = "")

@@ -89,4 +89,14 @@ public class HomeTests
             Assert.False((bool)game.Static("API", "IsProductActivated"));
         }).Run();
     }
+
+    [Fact]
+    public void TapOnUIOverAModelLeavesTheModelAlone()
+    {
+        var game = new Game();
+        // The butterfly under a UI element: the touch hits both.
+        string output = game.Do("run 0.5").Then(() => Game.Find(game, "List/JX_Models_AM01_butterfly").AddComponent(game.Type("UnityEngine.UI.Image")))
+            .Do("tap List/JX_Models_AM01_butterfly\nrun 0.1").Run();
+        Assert.DoesNotContain("url", output);
+    }
 }

@@ -225,4 +225,42 @@ public class MainTests
         Assert.Equal(1, Count(output, "audio s_eagle @ eagletouch"));
         Assert.EndsWith("scene loading\nscene home\naudio s_bgmusic @ MainAudio\n", output);
     }
+
+    [Fact]
+    public void RemoteTurnsTheAnimalOnFromWhereTheFingerLeftIt()
+    {
+        Game game = Enter();
+        float turned = 0;
+        game.Do("card laoying found\nrun 3\ndrag ParentOfModels/laoying/eagle/eagle_body 100 0\nkey RightArrow\nkey JoystickButton0\nrun 0.2\nkey RightArrow")
+            .Then(() => turned = Find(game, "ParentOfModels/laoying/eagle").transform.localEulerAngles.y).Run();
+        Assert.Equal(315f - 20f, turned, 1);
+    }
+
+    [Fact]
+    public void HolographyDragWhileTheAnimalSwimsStillEndsTheDragFlag()
+    {
+        Game game = Enter();
+        bool dragging = true;
+        game.Do("card laoying found\nrun 3\nclick Canvas/MainUI/Holography\nrun 1\ncard laoying lost\ncard laoying found\nrun 3")
+            .Then(() => Find(game, "ParentOfModels/laoying/eagle").GetComponent(game.Type("SoundControl")).onFishStartMove())
+            .Do("drag ParentOfModels/laoying/eagle/eagle_body 0 100\nrun 1")
+            .Then(() => dragging = (bool)game.Static("GesturesAction", "checkOnDraging")).Run();
+        Assert.False(dragging);
+    }
+
+    [Fact]
+    public void NarrationAndRemoteRotationLeaveNoListenersWhenTheyGo()
+    {
+        Game game = Enter();
+        object info = null, rote = null;
+        bool hears = true;
+        game.Then(() =>
+        {
+            info = Find(game, "ARCamera").GetComponent(game.Type("ARanimalInfo"));
+            rote = Find(game, "ParentModelsRote").GetComponent(game.Type("ParentModelsRote"));
+            game.Call("UnityEngine.Object", "Destroy", info);
+            game.Call("UnityEngine.Object", "Destroy", rote);
+        }).Do("run 0.1").Then(() => hears = Hears(game, info) || Hears(game, rote)).Run();
+        Assert.False(hears);
+    }
 }

@@ -148,6 +148,35 @@ public class ViewerTests
         Assert.Equal(new[] { "elephant", "camel", "lion_fish" }, NameSounds(output));
     }
 
+    [Fact]
+    public void GoneViewerNoLongerHearsTheRemote()
+    {
+        var game = new Game();
+        object viewer = null;
+        bool hears = true;
+        game.Do(ToViewer).Then(() => { viewer = Get(game, Find(game, "Viewer"), "Viewer"); game.Call("UnityEngine.Object", "Destroy", (object)Find(game, "Viewer")); })
+            .Do("run 0.1").Then(() => hears = Hears(game, viewer)).Run();
+        Assert.False(hears);
+    }
+
+    [Fact]
+    public void TouchSoundOnAnAnimalWithoutTouchAnimationMutesTheBackgroundOnlyWhileItPlays()
+    {
+        var game = new Game();
+        var muted = new System.Collections.Generic.List<bool>();
+        dynamic background = null;
+        game.Do(ToViewer).Then(() =>
+        {
+            dynamic viewer = Get(game, Find(game, "Viewer"), "Viewer");
+            background = viewer.gameObject.AddComponent(game.Type("UnityEngine.AudioSource"));
+            viewer.bgSounds = viewer.gameObject;
+            // The elephant as a model with no "touch" animation.
+            game.Call("UnityEngine.Object", "DestroyImmediate", (object)Get(game, Find(game, "model/elephant/elephant_body"), "UnityEngine.Animation"));
+        }).Do("tap model/elephant/elephant_body\nrun 0.1").Then(() => muted.Add(background.mute))
+            .Do("run 2").Then(() => muted.Add(background.mute)).Run();
+        Assert.Equal(new[] { true, false }, muted);
+    }
+
     /// <summary>The animals whose English name sound played on them, in order.</summary>
     static string[] NameSounds(string output)
     {
