@@ -20,7 +20,7 @@ public class BFCamera : MonoBehaviour {
 	void JoystickButton5(){
 		changeBFCamera ();
 	}
-	void OnDisable(){
+	void OnDestroy(){
 		Messenger.RemoveListener ("JoystickButton5",JoystickButton5);
 	}
 	public void changeBFCamera(){
@@ -73,12 +73,13 @@ public class BFCamera : MonoBehaviour {
 		CameraDevice.Instance.SetFocusMode (CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
 	}
 	/// <summary>
-	/// Acts only from the back camera. Unlike changeBFCamera, it does no Deinit and no pose change.
+	/// Acts only from the back camera. Unlike changeBFCamera, it does no pose change.
 	/// </summary>
 	public void OpenFrontCamera(){
 		if(currentCamera=="back"){
 			currentCamera = "front";
 			CameraDevice.Instance.Stop();
+			CameraDevice.Instance.Deinit();
 			CameraDevice.Instance.Init(CameraDevice.CameraDirection.CAMERA_FRONT);
 			CameraDevice.Instance.Start();
 			StartCoroutine (SetFocusMode ());
@@ -109,6 +110,7 @@ public class BFCamera : MonoBehaviour {
 
 		currentCamera = cameraName;
 		CameraDevice.Instance.Stop();
+		CameraDevice.Instance.Deinit();
 		CameraDevice.Instance.Init(cameraName == "front"?CameraDevice.CameraDirection.CAMERA_FRONT:CameraDevice.CameraDirection.CAMERA_BACK);
 		CameraDevice.Instance.Start();
 		StartCoroutine (SetFocusMode ());

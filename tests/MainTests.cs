@@ -182,6 +182,20 @@ public class MainTests
     }
 
     [Fact]
+    public void RemoteTurnsTheCameraAfterItsSwitchIsReenabledAndHolographyTurnsTheRunningCamera()
+    {
+        Game game = Enter();
+        var seen = new List<string>();
+        game.Then(() => { dynamic b = Find(game, "BFCamera").GetComponent(game.Type("BFCamera")); b.enabled = false; b.enabled = true; })
+            .Then(() => game.Call("Messenger", "Broadcast", "JoystickButton5"))
+            .Do("run 2").Then(() => seen.Add(Camera(game).Direction.ToString()))
+            .Then(() => game.Call("Messenger", "Broadcast", "JoystickButton5"))
+            .Do("run 2\nclick Canvas/MainUI/Holography\nrun 1").Then(() => seen.Add(Camera(game).Direction.ToString()))
+            .Do("click holography_Cam/UI/Return\nrun 1.5").Then(() => seen.Add(Camera(game).Direction.ToString())).Run();
+        Assert.Equal(new[] { "CAMERA_FRONT", "CAMERA_FRONT", "CAMERA_BACK" }, seen);
+    }
+
+    [Fact]
     public void ToolbarHidesAndShowsSwitchesNarrationReloadsAndGoesHome()
     {
         Game game = Enter();

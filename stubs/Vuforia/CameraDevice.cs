@@ -29,8 +29,10 @@ namespace Vuforia
         /// <summary>Host-facing: true between Start and Stop/Deinit.</summary>
         public bool IsRunning { get; private set; }
 
+        /// <summary>Initialises the camera; false if it is already initialised (Deinit first).</summary>
         public bool Init(CameraDirection cameraDirection)
         {
+            if (initialized) return false;
             Direction = cameraDirection;
             initialized = true;
             return true;
