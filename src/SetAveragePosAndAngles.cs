@@ -64,8 +64,8 @@ public class SetAveragePosAndAngles : MonoBehaviour
         index = 0;
         isCamLeave = false;
 
-        positions.Initialize();
-        eulerAngles.Initialize();
+        System.Array.Clear(positions, 0, positions.Length);
+        System.Array.Clear(eulerAngles, 0, eulerAngles.Length);
     }
     void OnEnable()
     {

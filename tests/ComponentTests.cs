@@ -82,6 +82,18 @@ public class ComponentTests
         Engine.quitting = false;
     }
 
+    [Fact]
+    public void LostTrackingRightAfterReenablingKeepsThePoseNotAnEarlierSample()
+    {
+        SetAveragePosAndAngles follow = Make<SetAveragePosAndAngles>("follow", f => f.transform.position = new Vector3(1, 2, 3));
+        Engine.Run(1.1f);
+        follow.transform.position = new Vector3(4, 5, 6);
+        follow.gameObject.SetActive(false);
+        follow.gameObject.SetActive(true);
+        follow.SetIsCamLeave(true);
+        Assert.Equal(new Vector3(4, 5, 6), follow.transform.position);
+    }
+
     class Speed : NcEffectBehaviour
     {
         public float rate;
