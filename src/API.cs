@@ -2218,15 +2218,17 @@ public class API
     }
 
     /// <summary>
-    /// Round-trips through UTF-8, so it only suits text input. The XOR output is usually not valid
-    /// UTF-8, and GetString replaces bad sequences with U+FFFD, so decrypting the returned string
-    /// does not recover the original text.
+    /// Works on the string's UTF-16 code units, two bytes each, so any XOR output is kept as it is
+    /// and the same call with the same pass on the returned string restores the original text.
     /// </summary>
     static public string RC4(string str, string pass)
     {
-        byte[] bin = System.Text.Encoding.UTF8.GetBytes(str);
+        byte[] bin = new byte[str.Length * 2];
+        System.Buffer.BlockCopy(str.ToCharArray(), 0, bin, 0, bin.Length);
         byte[] bret = RC4(bin, pass);
-        return System.Text.Encoding.UTF8.GetString(bret);
+        char[] cret = new char[bret.Length / 2];
+        System.Buffer.BlockCopy(bret, 0, cret, 0, bret.Length);
+        return new string(cret);
     }
     /// <summary>
     /// RC4-style stream cipher. The same call with the same pass both encrypts and decrypts.

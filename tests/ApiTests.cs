@@ -23,6 +23,15 @@ public class ApiTests
     }
 
     [Fact]
+    public void Rc4OnTextWithTheSameKeyRestoresTheText()
+    {
+        const string plain = "{\"ver\":\"1.0\"} 老鹰";
+        string hidden = API.RC4(plain, "key");
+        Assert.NotEqual(plain, hidden);
+        Assert.Equal(plain, API.RC4(hidden, "key"));
+    }
+
+    [Fact]
     public void DigestsKeepTheirForms()
     {
         Assert.Equal("900150983cd24fb0d6963f7d28e17f72", API.MD5("abc"));
