@@ -80,16 +80,24 @@ public class SystemUtil : MonoBehaviour {
 
     public static void GetVerificationCode(string country, string phone)
     {
-        AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject obj_Activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-        obj_Activity.Call("GetVerificationCode", country, phone);
+        using (AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        {
+            using (AndroidJavaObject obj_Activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                obj_Activity.Call("GetVerificationCode", country, phone);
+            }
+        }
     }
 
     public static void SubmitVerificationCode(string country, string phone, string code)
     {
-        AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject obj_Activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-        obj_Activity.Call("SubmitVerificationCode", country, phone, code);
+        using (AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        {
+            using (AndroidJavaObject obj_Activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                obj_Activity.Call("SubmitVerificationCode", country, phone, code);
+            }
+        }
     }
 
     public static float GetAvailMem()
@@ -99,10 +107,9 @@ public class SystemUtil : MonoBehaviour {
         {
             using (AndroidJavaObject obj_Activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                // Dividing a Java long by 1024 twice uses integer division, so the result is
-                // truncated before it becomes a float; for example 1,572,864 becomes 1 and
-                // 2,097,151 also becomes 1.
-                num = obj_Activity.Call<long>("getAvailMem") / 1024 / 1024;
+                // Dividing by 1024f keeps the fractional megabytes; for example 1,572,864 becomes
+                // 1.5.
+                num = obj_Activity.Call<long>("getAvailMem") / 1024f / 1024f;
             }
         }
         return num;

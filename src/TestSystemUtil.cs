@@ -60,13 +60,14 @@ public class TestSystemUtil : MonoBehaviour {
 
     public void GetPhoneIMEI()
     {
-        // Java errors are swallowed here, and tx keeps its previous text.
+        // Java errors are logged, as the TEST button does, and tx keeps its previous text.
         try
         {
             tx.text = SystemUtil.GetPhoneIMEI();
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            API.Log(ex.ToString());
         }
     }
 
