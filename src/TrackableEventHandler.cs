@@ -59,6 +59,7 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
     private string animalModeName;
     private int TrialNum = 0;
     private bool isLoadingScene;
+    private bool isLosing;
     private Camera _camera;
     public bool IsActived
     {
@@ -195,6 +196,15 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
     {
         if (newStatus == TrackableBehaviour.Status.DETECTED || newStatus == TrackableBehaviour.Status.TRACKED || newStatus == TrackableBehaviour.Status.EXTENDED_TRACKED)
         {
+            // A lost sequence cut short here has already destroyed the model or handed it to the
+            // lost holder, so it is stopped and the card is handled as after a finished one: the
+            // model is loaded again.
+            if (isLosing)
+            {
+                StopAllCoroutines();
+                isLosing = false;
+                IsActived = false;
+            }
             //如果识别的是复合的图片，则进行判断
             if (API.GoActive)
             {
@@ -395,9 +405,9 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
         StopAllCoroutines();
         if (API.currentHandler != null && API.currentHandler != this && API.holographyMode)
         {
-            // Started on this component, so the previous handler's cleanup would be cancelled by a
-            // later StopAllCoroutines here.
-            StartCoroutine(API.currentHandler.OnTrackingLost());
+            // Started on the previous handler's component, so a later StopAllCoroutines here cannot
+            // cancel its cleanup.
+            API.currentHandler.StartCoroutine(API.currentHandler.OnTrackingLost());
         }
         API.currentHandler = this;
         Messenger.Broadcast("HunterSystem_CurrentListChanged", this, true);//向外广播通知加进当前的识卡列表
@@ -486,6 +496,7 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 
     public IEnumerator OnTrackingLost()//模型考前的其他操作   打破了unity的生命周期
     {
+        isLosing = true;
         Debug.Log("1111111111111");
         // With exactly one animal in the current list, its model is kept on screen through
         // OnlyOneAnimal instead of being destroyed.
@@ -551,6 +562,7 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
                 DestroyImmediate(go);
             }
         }
+        isLosing = false;
         // The setter does nothing when given false. The holder object itself survives for reuse.
         IsActived = false;//动物今模型脱卡后父物体的初始位置（以及动物位置的初始化）
     }

@@ -14,6 +14,9 @@ public class MainTests
 
     static int Count(string output, string line) { return Regex.Matches(output, "^" + Regex.Escape(line) + "\r?$", RegexOptions.Multiline).Count; }
 
+    /// <summary>The camera sees a card or loses it, without the frame that the host's card command runs after it.</summary>
+    static void See(Game game, string card, bool found) { game.Call("Vuforia.TrackerManager", "SeeCard", card, found); }
+
     [Fact]
     public void FoundCardShowsItsAnimalWithNamesNameSoundsAndNarration()
     {
@@ -52,6 +55,32 @@ public class MainTests
         Assert.DoesNotContain("eagle", shows[2].Split("ParentOfModels active")[0]);
         Assert.Contains("  laoying active\n    eagle active", shows[2]);
         Assert.DoesNotContain("camel active", shows[2]);
+    }
+
+    [Fact]
+    public void CardLostAndFoundAgainAtOnceShowsItsAnimalAgain()
+    {
+        string one = Enter().Do("card laoying found\nrun 3\ncard laoying lost\ncard laoying found\nrun 3\nshow ParentOfModels/laoying").Run();
+        Game game = Enter();
+        string two = game.Do("card laoying found\ncard luotuo found\nrun 3")
+            // Lost and seen again before its lost sequence has gone on (the card command runs a frame).
+            .Then(() => { See(game, "luotuo", false); See(game, "luotuo", true); })
+            .Do("run 3\nshow ParentOfModels/luotuo").Run();
+        Assert.Contains("  eagle active", one);
+        Assert.Contains("  camel active", two);
+    }
+
+    [Fact]
+    public void InHolographyTheFirstCardIsClearedWhenTheSecondIsLostAndFoundAgain()
+    {
+        Game game = Enter();
+        bool first = true;
+        game.Do("card laoying found\nrun 3\nclick Canvas/MainUI/Holography\nrun 1\ncard laoying lost\nrun 1\ncard laoying found\nrun 3\ncard luotuo found\nrun 0.04")
+            // The camel has just come, and the eagle's clearing is under way.
+            .Then(() => { See(game, "luotuo", false); See(game, "luotuo", true); })
+            .Do("run 3")
+            .Then(() => first = Find(game, "/laoying").GetComponent(game.Type("TrackableEventHandler")).IsActived).Run();
+        Assert.False(first);
     }
 
     [Fact]
