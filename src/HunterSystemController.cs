@@ -88,6 +88,9 @@ public class HunterSystemController : MonoBehaviour
                                     //首位为捕食者
                                     if (hunterSystemRelationshipDic[key].relationDic[key1] == 0 || hunterSystemRelationshipDic[key].relationDic[key1] == 2)
                                     {
+                                        // A hunt that ended without looping leaves its components on
+                                        // the animals; they are used again, not added beside.
+                                        currentHunter1 = currentAnimalsDic[key].animalGo.GetComponent<Hunter>();
                                         if (currentHunter1 == null)
                                         {
                                             currentHunter1 = currentAnimalsDic[key].animalGo.AddComponent<Hunter>();
@@ -95,7 +98,11 @@ public class HunterSystemController : MonoBehaviour
                                         }
                                         if (currentPray == null)
                                         {
-                                            currentPray = currentAnimalsDic[key1].animalGo.AddComponent<Pray>();
+                                            currentPray = currentAnimalsDic[key1].animalGo.GetComponent<Pray>();
+                                            if (currentPray == null)
+                                            {
+                                                currentPray = currentAnimalsDic[key1].animalGo.AddComponent<Pray>();
+                                            }
                                             currentPray.trackable = currentAnimalsDic[key1];
                                             currentPray.canBeLink = hunterSystemRelationshipDic[key].relationDic[key1] == 0 ? true : false;
                                             if (hunterSystemPrayCatchedPosDic.ContainsKey(key))
@@ -116,7 +123,7 @@ public class HunterSystemController : MonoBehaviour
                                     {
                                         if (currentAnimalsDic[key].animalGo != null)
                                         {
-                                            if (currentHunter1 == null)
+                                            if (currentAnimalsDic[key].animalGo.GetComponent<Hunter>() == null)
                                             {
                                                 currentHunter1 = currentAnimalsDic[key].animalGo.AddComponent<Hunter>();
                                                 currentHunter1.trackable = currentAnimalsDic[key];
@@ -132,7 +139,7 @@ public class HunterSystemController : MonoBehaviour
                                             
                                         if (currentAnimalsDic[key1].animalGo != null)
                                         {
-                                            if (currentHunter2 == null)
+                                            if (currentAnimalsDic[key1].animalGo.GetComponent<Hunter>() == null)
                                             {
                                                 currentHunter2 = currentAnimalsDic[key1].animalGo.AddComponent<Hunter>();
                                                 currentHunter2.trackable = currentAnimalsDic[key1];
@@ -232,6 +239,8 @@ public class HunterSystemController : MonoBehaviour
         // nothing because API.hunting stays true.
         if (!API.hunting)
         {
+            // A finish delay left from a hunt that was cancelled would end the next hunt early.
+            StopAllCoroutines();
             //如果既有 hunter1 也有 hunter2
             if (currentHunter1 != null && currentHunter2 != null)
             {
@@ -243,6 +252,7 @@ public class HunterSystemController : MonoBehaviour
                 currentHunter1.transform.parent = currentHunter2.trackable.animalGo.transform.parent.parent;
                 currentHunter1.transform.localEulerAngles = Vector3.zero;
                 currentHunter1.transform.localPosition = new Vector3(currentHunter1.transform.localPosition.x, 0, currentHunter1.transform.localPosition.z);
+                currentHunter2.transform.localPosition = Vector3.zero;
                 currentHunter1.transform.LookAt(currentHunter2.transform);
                 currentHunter2.transform.LookAt(currentHunter1.transform);
                 currentHunter1.transform.localEulerAngles = new Vector3(0, currentHunter1.transform.localEulerAngles.y, 0);

@@ -17,6 +17,12 @@ public class MainTests
     /// <summary>The camera sees a card or loses it, without the frame that the host's card command runs after it.</summary>
     static void See(Game game, string card, bool found) { game.Call("Vuforia.TrackerManager", "SeeCard", card, found); }
 
+    static int Components(Game game, string path, string type)
+    {
+        object go = Find(game, path);
+        return ((System.Array)go.GetType().GetMethod("GetComponents").MakeGenericMethod(game.Type(type)).Invoke(go, null)).Length;
+    }
+
     [Fact]
     public void FoundCardShowsItsAnimalWithNamesNameSoundsAndNarration()
     {
@@ -139,6 +145,31 @@ public class MainTests
         Assert.True(Count(parts[0], "audio s_elephant @ elephanttouch") >= 3);
         Assert.DoesNotContain("audio s_eagle @", parts[1]);
         Assert.False((bool)game.Static("API", "hunting"));
+    }
+
+    [Fact]
+    public void AHuntStartedWhenAHunterLeavesRunsItsWholeTime()
+    {
+        Game game = Enter();
+        bool attacking = false;
+        game.Then(() => game.SetStatic("API", "IsProductActivated", true))
+            .Do("card laoying found\ncard daxiang found\ncard shizi found\nrun 1\ncard daxiang lost\nrun 1.5")
+            .Then(() => attacking = Animation(game, "eagle_body").IsPlaying("attack") && Animation(game, "lion_body").IsPlaying("attack")).Run();
+        Assert.True(attacking);
+    }
+
+    [Fact]
+    public void AHuntWithoutLoopingMatchedAgainKeepsOneHunterAndOnePrey()
+    {
+        Game game = Enter();
+        int hunters = 0, prey = 0;
+        game.Then(() => { game.SetStatic("API", "IsProductActivated", true); game.SetStatic("API", "animationLoop", false); })
+            .Do("card shizi found\nrun 3\ncard banma found\nrun 6\ncard banma lost\nrun 1\ncard banma found\nrun 3")
+            .Then(() => hunters = Components(game, "lion_body", "Hunter"))
+            .Do("run 4\ncard shizi lost\nrun 1\ncard shizi found\nrun 3")
+            .Then(() => prey = Components(game, "zebra_body", "Pray")).Run();
+        Assert.Equal(1, hunters);
+        Assert.Equal(1, prey);
     }
 
     [Fact]
