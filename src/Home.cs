@@ -332,13 +332,13 @@ public class Home : MonoBehaviour
             tempMode.name = Path.GetFileNameWithoutExtension(uri);
             tempMode.transform.SetParent(model);
             tempMode.transform.localPosition = Vector3.zero;
-            tempMode.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+            tempMode.transform.localRotation = Quaternion.identity;
             tempMode.transform.localScale = Vector3.one;
             //添加阴影
             GameObject shadowGo = Instantiate<GameObject>(shadow);
             shadowGo.transform.SetParent(tempMode.transform);
             shadowGo.transform.localPosition = Vector3.zero;
-            shadowGo.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+            shadowGo.transform.localRotation = Quaternion.identity;
             shadowGo.transform.localScale = Vector3.one;
         }
         Invoke("PlayModels", 6f);

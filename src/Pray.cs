@@ -21,6 +21,10 @@ public class Pray : MonoBehaviour
     {
         running = false;
         mAnimation = GetComponent<Animation>();
+        if (mAnimation == null)
+        {
+            return;
+        }
         foreach (AnimationState s in mAnimation)
         {
             // Clip names must match the asset names exactly, including "defualt".
@@ -81,6 +85,7 @@ public class Pray : MonoBehaviour
             }
 
             Messenger.Broadcast("HunterSystem_PrayHasBeenCatched");
+            isCatched = true;
         }
     }
 
@@ -95,6 +100,7 @@ public class Pray : MonoBehaviour
         }
         trackable.ResetModelOriginalData();
         running = false;
+        isCatched = false;
         onetime = true;
     }
 }

@@ -317,7 +317,11 @@ public class SceneControl : MonoBehaviour
     public void ChangeSceneDefualt()
     {
 
-        // Requires at least one active handler and a currentIndex inside the list.
+        // Does nothing while no handler is active.
+        if (activeTrackableEventHandlerList.Count == 0)
+        {
+            return;
+        }
         TrackableEventHandler tempTracker  = ( TrackableEventHandler ) activeTrackableEventHandlerList[ currentIndex ];
         tempTracker.PerformDefualtScene();
 
