@@ -14,6 +14,15 @@ public class MainTests
 
     static int Count(string output, string line) { return Regex.Matches(output, "^" + Regex.Escape(line) + "\r?$", RegexOptions.Multiline).Count; }
 
+    /// <summary>The camera sees a card or loses it, without the frame that the host's card command runs after it.</summary>
+    static void See(Game game, string card, bool found) { game.Call("Vuforia.TrackerManager", "SeeCard", card, found); }
+
+    static int Components(Game game, string path, string type)
+    {
+        object go = Find(game, path);
+        return ((System.Array)go.GetType().GetMethod("GetComponents").MakeGenericMethod(game.Type(type)).Invoke(go, null)).Length;
+    }
+
     [Fact]
     public void FoundCardShowsItsAnimalWithNamesNameSoundsAndNarration()
     {
@@ -52,6 +61,32 @@ public class MainTests
         Assert.DoesNotContain("eagle", shows[2].Split("ParentOfModels active")[0]);
         Assert.Contains("  laoying active\n    eagle active", shows[2]);
         Assert.DoesNotContain("camel active", shows[2]);
+    }
+
+    [Fact]
+    public void CardLostAndFoundAgainAtOnceShowsItsAnimalAgain()
+    {
+        string one = Enter().Do("card laoying found\nrun 3\ncard laoying lost\ncard laoying found\nrun 3\nshow ParentOfModels/laoying").Run();
+        Game game = Enter();
+        string two = game.Do("card laoying found\ncard luotuo found\nrun 3")
+            // Lost and seen again before its lost sequence has gone on (the card command runs a frame).
+            .Then(() => { See(game, "luotuo", false); See(game, "luotuo", true); })
+            .Do("run 3\nshow ParentOfModels/luotuo").Run();
+        Assert.Contains("  eagle active", one);
+        Assert.Contains("  camel active", two);
+    }
+
+    [Fact]
+    public void InHolographyTheFirstCardIsClearedWhenTheSecondIsLostAndFoundAgain()
+    {
+        Game game = Enter();
+        bool first = true;
+        game.Do("card laoying found\nrun 3\nclick Canvas/MainUI/Holography\nrun 1\ncard laoying lost\nrun 1\ncard laoying found\nrun 3\ncard luotuo found\nrun 0.04")
+            // The camel has just come, and the eagle's clearing is under way.
+            .Then(() => { See(game, "luotuo", false); See(game, "luotuo", true); })
+            .Do("run 3")
+            .Then(() => first = Find(game, "/laoying").GetComponent(game.Type("TrackableEventHandler")).IsActived).Run();
+        Assert.False(first);
     }
 
     [Fact]
@@ -110,6 +145,31 @@ public class MainTests
         Assert.True(Count(parts[0], "audio s_elephant @ elephanttouch") >= 3);
         Assert.DoesNotContain("audio s_eagle @", parts[1]);
         Assert.False((bool)game.Static("API", "hunting"));
+    }
+
+    [Fact]
+    public void AHuntStartedWhenAHunterLeavesRunsItsWholeTime()
+    {
+        Game game = Enter();
+        bool attacking = false;
+        game.Then(() => game.SetStatic("API", "IsProductActivated", true))
+            .Do("card laoying found\ncard daxiang found\ncard shizi found\nrun 1\ncard daxiang lost\nrun 1.5")
+            .Then(() => attacking = Animation(game, "eagle_body").IsPlaying("attack") && Animation(game, "lion_body").IsPlaying("attack")).Run();
+        Assert.True(attacking);
+    }
+
+    [Fact]
+    public void AHuntWithoutLoopingMatchedAgainKeepsOneHunterAndOnePrey()
+    {
+        Game game = Enter();
+        int hunters = 0, prey = 0;
+        game.Then(() => { game.SetStatic("API", "IsProductActivated", true); game.SetStatic("API", "animationLoop", false); })
+            .Do("card shizi found\nrun 3\ncard banma found\nrun 6\ncard banma lost\nrun 1\ncard banma found\nrun 3")
+            .Then(() => hunters = Components(game, "lion_body", "Hunter"))
+            .Do("run 4\ncard shizi lost\nrun 1\ncard shizi found\nrun 3")
+            .Then(() => prey = Components(game, "zebra_body", "Pray")).Run();
+        Assert.Equal(1, hunters);
+        Assert.Equal(1, prey);
     }
 
     [Fact]
