@@ -12,8 +12,7 @@ public class Loading : MonoBehaviour
     {
         for (int i = 0; i < 6; i++)
         {
-            string num = "ground" + i;
-            mainArr[i] = (string)num;
+            mainArr[i] = "ground" + i;
         }
     }
     // Use this for initialization

@@ -18,9 +18,7 @@ public class TimerHelper
         // Convert.ToInt64 rounds to the nearest second.
         DateTime timeStamp = DateTime.Now;
         TimeSpan ts = new TimeSpan(timeStamp.Ticks);
-        long a = Convert.ToInt64(ts.TotalSeconds);
-
-        return a;
+        return Convert.ToInt64(ts.TotalSeconds);
     }
 
     /// <summary>
