@@ -77,24 +77,24 @@ public class DragDropScene : MonoBehaviour, IDragHandler, IPointerDownHandler, I
             return;
         }
 
-        string ib = LangBtn.GetComponent<Image>().sprite.name;
+        string languageCode = LangBtn.GetComponent<Image>().sprite.name;
         Debug.Log("Choice" + GetComponent<Image>().sprite.name);
 
         // The name must be "Choice" plus the sprite name, "_" and an integer, or int.Parse throws.
         int Language_No = int.Parse(gameObject.name.Replace("Choice"+ GetComponent<Image>().sprite.name + "_", string.Empty));
             // The slot number indexes both Language_Hot and CloseBtn, so it must stay below both
             // lengths.
-            int b = int.Parse(coll.gameObject.name.Replace("Language_", string.Empty));//插入数据
-            LangBtn.transform.SetParent(Language_Hot[b].transform);
+            int slot = int.Parse(coll.gameObject.name.Replace("Language_", string.Empty));//插入数据
+            LangBtn.transform.SetParent(Language_Hot[slot].transform);
           
             LeanTween.moveLocal(LangBtn.gameObject, coll.transform.localPosition, 0.1f);//移动动画
             gameObject.name = LangBtn.GetComponent<Image>().sprite.name;
             Debug.Log(">>>>>>>>>>>>2>>>>>>>>>>>>>"+ LangBtn.GetComponent<Image>().sprite.name);
-        Messenger.Broadcast<string,int, int>("BtnLanguage", LangBtn.GetComponent<Image>().sprite.name, Language_No, b);
+        Messenger.Broadcast<string,int, int>("BtnLanguage", LangBtn.GetComponent<Image>().sprite.name, Language_No, slot);
         // The first slot sets the display language.
-        if (b == 0)
+        if (slot == 0)
         {
-            Messenger.Broadcast<string>("ChoiceLanguage", ib);
+            Messenger.Broadcast<string>("ChoiceLanguage", languageCode);
             Language.language = GetComponent<Image>().sprite.name;
         }
             LangBtn.gameObject.GetComponent<BoxCollider2D>().enabled = false;
@@ -102,11 +102,11 @@ public class DragDropScene : MonoBehaviour, IDragHandler, IPointerDownHandler, I
             // now on.
             Destroy(LangBtn.gameObject.GetComponent<BoxCollider2D>());
             //清空插入语言的原始语言的语言关键字x
-            if (Language_Hot[b].transform.childCount > 2)
+            if (Language_Hot[slot].transform.childCount > 2)
             {
                 // More than two children means the slot already held a language; child 1 is that
                 // older tile.
-                Destroy(Language_Hot[b].transform.GetChild(1).gameObject);
+                Destroy(Language_Hot[slot].transform.GetChild(1).gameObject);
             }
 
             //被选用的孩子存在的时候隐藏

@@ -202,10 +202,10 @@ public class LanguageControl : MonoBehaviour
 
                         //把点击确认后的 语言和序号 储存起来 传到另一个脚本
 
-                        int xx = int.Parse(ChoiceCount[Index_Right].name.Replace("Choice" + ChoiceCount[Index_Right].sprite.name + "_", string.Empty));//获得语言 序号 传到下个脚本
-                        int xx1 = int.Parse(Language_Hot[i].gameObject.name.Replace("Language_", string.Empty));//获得 Language_ 车间 数序     传到下个脚本
+                        int languageNo = int.Parse(ChoiceCount[Index_Right].name.Replace("Choice" + ChoiceCount[Index_Right].sprite.name + "_", string.Empty));//获得语言 序号 传到下个脚本
+                        int slot = int.Parse(Language_Hot[i].gameObject.name.Replace("Language_", string.Empty));//获得 Language_ 车间 数序     传到下个脚本
 
-                        Messenger.Broadcast("BtnLanguage", ChoiceCount[Index_Right].sprite.name, xx, xx1);
+                        Messenger.Broadcast("BtnLanguage", ChoiceCount[Index_Right].sprite.name, languageNo, slot);
 
                         //新选择进来的 重新选择语言
                         if (Language_Hot[0].transform.childCount >= 2)
