@@ -140,10 +140,10 @@ public class LanQHSP : MonoBehaviour
     public void APPLeve_home()
     {
         Messenger.RemoveListener<string>("Language", LangSP);
-        GameObject gameObject = GameObject.Find("GameUI");
-        if(gameObject!=null)
+        GameObject gameUIObject = GameObject.Find("GameUI");
+        if(gameUIObject!=null)
         {
-            GameUI gameUI = gameObject.GetComponent<GameUI>();
+            GameUI gameUI = gameUIObject.GetComponent<GameUI>();
             if(gameUI != null)
             {
                 gameUI.OnRemove();

@@ -71,12 +71,12 @@ public class UIControl : MonoBehaviour {
 
     void VuforiaObbLoad()
     {
-        VuforiaBehaviour beans = (VuforiaBehaviour)FindObjectOfType(typeof(VuforiaBehaviour));
-        if (beans != null)
+        VuforiaBehaviour vuforiaBehaviour = (VuforiaBehaviour)FindObjectOfType(typeof(VuforiaBehaviour));
+        if (vuforiaBehaviour != null)
         {
             // LoadDataSet needs the ObjectTracker, so it waits for the started callback; with no
             // VuforiaBehaviour in the scene, no dataset is loaded.
-            beans.RegisterVuforiaStartedCallback(LoadDataSet);
+            vuforiaBehaviour.RegisterVuforiaStartedCallback(LoadDataSet);
         }
     }
 
