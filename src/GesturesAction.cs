@@ -39,8 +39,8 @@ public class GesturesAction : MonoBehaviour
         animalModelDic = API.getAnimalModel();
         // These are index arrays into list, so Start must finish before GetAnimalSubscript or
         // GetAnimalSubscript2 can be called.
-        list4 = API.GetSpecialAnimal_animationTime();
-        list5 = API.GetSpecialAnimal_animationTime2();
+        specialAnimals = API.GetSpecialAnimal_animationTime();
+        specialAnimals2 = API.GetSpecialAnimal_animationTime2();
         SetModel();
         // Assumes OnTap runs first, since OnLoadedAnimalTouchSound reads currentAnimalGO and
         // currentSoundControl. It is removed in OnDestroy so the Messenger keeps no reference to a
@@ -162,15 +162,15 @@ public class GesturesAction : MonoBehaviour
             animalAnimation.CrossFadeQueued("defualt", 0.5f, QueueMode.PlayNow);
         else yield break;
     }
-    int[] list4;
-    int[] list5;
+    int[] specialAnimals;
+    int[] specialAnimals2;
     /// <summary>
-    /// True when AnimalName equals list[i] for one of the indexes in list4. An index of list.Count
+    /// True when AnimalName equals list[i] for one of the indexes in specialAnimals. An index of list.Count
     /// or more throws ArgumentOutOfRangeException.
     /// </summary>
     bool GetAnimalSubscript(string AnimalName)
     {
-        foreach (int i in list4)
+        foreach (int i in specialAnimals)
         {
             if (list[i].Equals(AnimalName)) { return true; }
         }
@@ -178,7 +178,7 @@ public class GesturesAction : MonoBehaviour
     }
     bool GetAnimalSubscript2(string AnimalName)
     {
-        foreach (int i in list5)
+        foreach (int i in specialAnimals2)
         {
             if (list[i].Equals(AnimalName)) { return true; }
         }

@@ -23,8 +23,8 @@ public class GesturesAction2 : MonoBehaviour
     void Start()
     {
         animalModelDic = API.getAnimalModel();
-        list4 = API.GetSpecialAnimal_animationTime();
-        list5 = API.GetSpecialAnimal_animationTime2();
+        specialAnimals = API.GetSpecialAnimal_animationTime();
+        specialAnimals2 = API.GetSpecialAnimal_animationTime2();
         SetModel();
         // OffDrag(true) turns drag handling off and OffDrag(false) turns it back on. The field is
         // named off, but true means drags are active.
@@ -138,11 +138,11 @@ public class GesturesAction2 : MonoBehaviour
         else yield break;
     }
 
-    int[] list4;
-    int[] list5;
+    int[] specialAnimals;
+    int[] specialAnimals2;
     bool GetAnimalSubscript(string AnimalName)
     {
-        foreach (int i in list4)
+        foreach (int i in specialAnimals)
         {
             if (list[i].Equals(AnimalName))
             {
@@ -153,7 +153,7 @@ public class GesturesAction2 : MonoBehaviour
     }
     bool GetAnimalSubscript2(string AnimalName)
     {
-        foreach (int i in list5)
+        foreach (int i in specialAnimals2)
         {
             if (list[i].Equals(AnimalName))
             {

@@ -32,7 +32,7 @@ public class Viewer : MonoBehaviour
     /// Also holds indices into list; GetAnimalSubscript compares list[i] for each entry with an
     /// animal name.
     /// </summary>
-    private int[] list4; //特殊动物列表
+    private int[] specialAnimals; //特殊动物列表
     private Dictionary<string, string> animalModelDic = new Dictionary<string, string>();//动物英文名<---->unity动物名
     private Dictionary<string, int> animalSceneIndexDic = new Dictionary<string, int>();//动物英文名<---->Viewer3动物场景的下标
     /// <summary>
@@ -194,11 +194,11 @@ public class Viewer : MonoBehaviour
     }
 
     /// <summary>
-    /// True when the given model name sits at one of the list4 indices.
+    /// True when the given model name sits at one of the specialAnimals indices.
     /// </summary>
     private bool GetAnimalSubscript(string AnimalName)
     {
-        foreach (int i in list4)
+        foreach (int i in specialAnimals)
         {
             if (list[i].Equals(AnimalName))
             {
@@ -291,7 +291,7 @@ public class Viewer : MonoBehaviour
             // first.
             list3 = API.TrialList();
         }
-        list4 = API.GetSpecialAnimal_animationTime();
+        specialAnimals = API.GetSpecialAnimal_animationTime();
         // Must run after both dictionaries are assigned, because it copies their values into list
         // and list2.
         SetModel();
