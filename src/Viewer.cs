@@ -41,10 +41,10 @@ public class Viewer : MonoBehaviour
     /// </summary>
     private ArrayList list = new ArrayList();
     /// <summary>
-    /// Scene numbers kept in the same order as list, so list2[n] is the scene for list[n]; the
+    /// Scene numbers kept in the same order as list, so sceneNumbers[n] is the scene for list[n]; the
     /// numbers start at 1, hence the "- 1" in GetModel.
     /// </summary>
-    private ArrayList list2 = new ArrayList();
+    private ArrayList sceneNumbers = new ArrayList();
 
     /// <summary>
     /// Set false by OnLastBut/OnNextBut and back to true 0.5 s later through DelayLoadComplete, so
@@ -293,7 +293,7 @@ public class Viewer : MonoBehaviour
         }
         specialAnimals = API.GetSpecialAnimal_animationTime();
         // Must run after both dictionaries are assigned, because it copies their values into list
-        // and list2.
+        // and sceneNumbers.
         SetModel();
         InitPrefab();
     }
@@ -496,7 +496,7 @@ public class Viewer : MonoBehaviour
     //字典集合循环后添加到List集合中
     private void SetModel()
     {
-        // Only the values are kept; their order follows the dictionary's enumeration, and list2
+        // Only the values are kept; their order follows the dictionary's enumeration, and sceneNumbers
         // relies on the same order.
         foreach (KeyValuePair<string, string> kv in animalModelDic)
         {
@@ -504,7 +504,7 @@ public class Viewer : MonoBehaviour
         }
         foreach (KeyValuePair<string, int> kv in animalSceneIndexDic)
         {
-            list2.Add(kv.Value);
+            sceneNumbers.Add(kv.Value);
         }
 
 
@@ -591,7 +591,7 @@ public class Viewer : MonoBehaviour
                 for (int i = 0; i < viewerBG.Length; i++)
                 {
                     //将所有对应场景下标的viewerBG[i]激活
-                    if (i == ((int)list2[num] - 1))
+                    if (i == ((int)sceneNumbers[num] - 1))
                     {
                         mainCamera.GetComponent<Skybox>().material = skyBoxs[i];
                         if (viewerBG[i] != null)
@@ -612,7 +612,7 @@ public class Viewer : MonoBehaviour
             {
                 for (int i = 0; i < viewerBG.Length; i++)
                 {
-                    if (i == ((int)list2[num] - 1))
+                    if (i == ((int)sceneNumbers[num] - 1))
                     {
                         // In this branch only scenes 0, 2 and 3 change the skybox; scene 1 keeps
                         // whichever skybox was last set.
