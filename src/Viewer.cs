@@ -85,7 +85,7 @@ public class Viewer : MonoBehaviour
     /// Counts steps in the multi-language name sequence: the coroutines increment it and the load
     /// callbacks read it to decide whether to chain the next language.
     /// </summary>
-    private int hot;    //动物音效为多种语言时，记录已播放的次数
+    private int nameStep;    //动物音效为多种语言时，记录已播放的次数
     /// <summary>
     /// Length of the clip just played; the next language in the sequence waits this long before
     /// loading.
@@ -517,7 +517,7 @@ public class Viewer : MonoBehaviour
         StopAllCoroutines();
         CancelInvoke("Played");
         model.GetComponent<AudioSource>().Stop();
-        hot = 0;
+        nameStep = 0;
         delayTime = 0;
         if (Viewer.isTrial)
         {
@@ -744,14 +744,14 @@ public class Viewer : MonoBehaviour
             else if (Language.listLanguage.Count == 2)
             {
                 // Two-language sequence: the first coroutine run loads listLanguage[0];
-                // onLoadTwoNameSource restarts it when hot is 1, and the second run waits for the
+                // onLoadTwoNameSource restarts it when nameStep is 1, and the second run waits for the
                 // first clip before loading listLanguage[1].
                 StartCoroutine("DelayLoadvncn");
             }
             else if (Language.listLanguage.Count == 3)
             {
                 // Three-language sequence: onLoadThreeNameSource restarts the coroutine after each
-                // clip until hot reaches 3, then resets hot to 0.
+                // clip until nameStep reaches 3, then resets nameStep to 0.
                 StartCoroutine("DelayLoadvncnen");
             }
         }
@@ -852,9 +852,9 @@ public class Viewer : MonoBehaviour
             AudioClip a = (objs[0] as AudioClip);
             tempMode.GetComponent<AudioSource>().clip = a;
             tempMode.GetComponent<AudioSource>().Play();
-            // hot == 1 means only the first language has played; its length becomes the wait
+            // nameStep == 1 means only the first language has played; its length becomes the wait
             // before the second language.
-            if (hot == 1)
+            if (nameStep == 1)
             {
                 delayTime = tempMode.GetComponent<AudioSource>().clip.length;
                 StartCoroutine("DelayLoadvncn");
@@ -893,9 +893,9 @@ public class Viewer : MonoBehaviour
             tempMode.GetComponent<AudioSource>().Play();
             // After the third clip the counter is reset; otherwise this clip's length becomes the
             // wait before the next language.
-            if (hot == 3)
+            if (nameStep == 3)
             {
-                hot = 0;
+                nameStep = 0;
             }
             else
             {
@@ -1074,12 +1074,12 @@ public class Viewer : MonoBehaviour
     {
         // Each run advances the sequence counter; onLoadTwoNameSource restarts the coroutine after
         // the first clip.
-        hot++;
-        if (hot == 2)
+        nameStep++;
+        if (nameStep == 2)
         {
             yield return new WaitForSeconds(delayTime);
             API.LoadBundle("s_" + tempMode.name + Language.listLanguage[0], onLoadTwoNameSource);
-            hot = 0;
+            nameStep = 0;
             delayTime = 0;
             Invoke("Played", tempMode.GetComponent<AudioSource>().clip.length);
         }
@@ -1093,12 +1093,12 @@ public class Viewer : MonoBehaviour
 
     IEnumerator DelayLoadvnen()
     {
-        hot++;
-        if (hot == 2)
+        nameStep++;
+        if (nameStep == 2)
         {
             yield return new WaitForSeconds(delayTime);
             API.LoadBundle("s_" + tempMode.name + "_en", onLoadTwoNameSource);
-            hot = 0;
+            nameStep = 0;
             delayTime = 0;
             Invoke("Played", tempMode.GetComponent<AudioSource>().clip.length);
         }
@@ -1112,12 +1112,12 @@ public class Viewer : MonoBehaviour
 
     IEnumerator DelayLoadvncn()
     {
-        hot++;
-        if (hot == 2)
+        nameStep++;
+        if (nameStep == 2)
         {
             yield return new WaitForSeconds(delayTime);
             API.LoadBundle("s_" + tempMode.name + Language.listLanguage[1], onLoadTwoNameSource);
-            hot = 0;
+            nameStep = 0;
             delayTime = 0;
             Invoke("Played", tempMode.GetComponent<AudioSource>().clip.length);
         }
@@ -1130,26 +1130,26 @@ public class Viewer : MonoBehaviour
 
 
     /// <summary>
-    /// hot == 1 and hot == 2 load the first and second languages after waiting delayTime; hot == 3
+    /// nameStep == 1 and nameStep == 2 load the first and second languages after waiting delayTime; nameStep == 3
     /// loads the last one and schedules Played.
     /// </summary>
     IEnumerator DelayLoadvncnen()
     {
-        hot++;
-        if (hot == 3)
+        nameStep++;
+        if (nameStep == 3)
         {
             yield return new WaitForSeconds(delayTime);
             API.LoadBundle("s_" + tempMode.name + Language.listLanguage[2], onLoadThreeNameSource);
             delayTime = 0;
             Invoke("Played", tempMode.GetComponent<AudioSource>().clip.length);
         }
-        else if (hot == 2)
+        else if (nameStep == 2)
         {
             yield return new WaitForSeconds(delayTime);
             API.LoadBundle("s_" + tempMode.name + Language.listLanguage[1], onLoadThreeNameSource);
             delayTime = 0;
         }
-        else if (hot == 1)
+        else if (nameStep == 1)
         {
             yield return new WaitForSeconds(delayTime);
             API.LoadBundle("s_" + tempMode.name + Language.listLanguage[0], onLoadThreeNameSource);
