@@ -29,7 +29,7 @@ public class GesturesAction : MonoBehaviour
     /// </summary>
     float scaleMax = 1.8f;
     float scalemin = 0.6f;
-    bool off = true;
+    bool dragEnabled = true;
 
     ArrayList list = new ArrayList();
     void Start()
@@ -307,7 +307,7 @@ public class GesturesAction : MonoBehaviour
             dragObject = API.currentModel;
             checkOnDraging = true;
             CancelInvoke("UpdateCheckOnDraging");
-            if (off)
+            if (dragEnabled)
             {
                 float a = 1;
                 float ang = 1;

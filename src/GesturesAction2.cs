@@ -18,7 +18,7 @@ public class GesturesAction2 : MonoBehaviour
     private GameObject dragObject;
     public static bool checkOnDraging = false;
     public GameObject model;
-    bool off = true;
+    bool dragEnabled = true;
     ArrayList list = new ArrayList();
     void Start()
     {
@@ -27,7 +27,7 @@ public class GesturesAction2 : MonoBehaviour
         specialAnimals2 = API.GetSpecialAnimal_animationTime2();
         SetModel();
         // OffDrag(true) turns drag handling off and OffDrag(false) turns it back on. The field is
-        // named off, but true means drags are active.
+        // dragEnabled, true while drags are active.
         Messenger.AddListener<bool>("OffDrag", OffDrag);
         Messenger.AddListener("OnLoadedAnimalTouchSound", OnLoadedAnimalTouchSound);
     }
@@ -49,10 +49,10 @@ public class GesturesAction2 : MonoBehaviour
     {
         if (open)
         {
-            off = false;
+            dragEnabled = false;
         }
         else
-            off = true;
+            dragEnabled = true;
     }
 
     void OnTap(TapGesture gesture)
@@ -224,11 +224,11 @@ public class GesturesAction2 : MonoBehaviour
         // API.scaleMin act as absolute scales.
         dragObject = model.transform.GetChild(0).gameObject;
 
-        // The flag and its timer are set even when off is false, so they report drag activity even
+        // The flag and its timer are set even when dragEnabled is false, so they report drag activity even
         // while drags are switched off.
         checkOnDraging = true;
         CancelInvoke("UpdateCheckOnDraging");
-        if (off)
+        if (dragEnabled)
         {
             float a = 1;
             float ang = 1;
