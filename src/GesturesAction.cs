@@ -222,7 +222,7 @@ public class GesturesAction : MonoBehaviour
 
         if (!API.holographyMode)
         {
-            float a = 1;
+            float scale = 1;
             float ang = 1;
             FingerGestures.Finger finger = gesture.Fingers[0];
             if (gesture.Phase == ContinuousGesturePhase.Started)
@@ -272,25 +272,25 @@ public class GesturesAction : MonoBehaviour
                     {
                         // Scale is computed from TotalMove, counted from the drag start, and
                         // applied to tempLocalScale, the scale at drag start. This keeps it from
-                        // compounding frame by frame. Dragging up 320 px gives a = 1 + 1.8 = 2.8.
+                        // compounding frame by frame. Dragging up 320 px gives scale = 1 + 1.8 = 2.8.
                         // A step that would go past originalLocalScale × scaleMax is dropped, not
                         // clamped.
                         if (gesture.TotalMove.y >= 0)
                         {
-                            a = gesture.TotalMove.y / 320 * scaleMax + 1;
-                            if (tempLocalScale.x * a <= originalLocalScale.x * scaleMax)
+                            scale = gesture.TotalMove.y / 320 * scaleMax + 1;
+                            if (tempLocalScale.x * scale <= originalLocalScale.x * scaleMax)
                             {
-                                dragObject.transform.localScale = tempLocalScale * a;
+                                dragObject.transform.localScale = tempLocalScale * scale;
                             }
                         }
                         if (gesture.TotalMove.y < 0)
                         {
-                            // Dragging down 320 px gives a = 0.4. Steps that would go below
+                            // Dragging down 320 px gives scale = 0.4. Steps that would go below
                             // originalLocalScale × scalemin are dropped.
-                            a = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
-                            if (tempLocalScale.x * a >= originalLocalScale.x * scalemin)
+                            scale = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
+                            if (tempLocalScale.x * scale >= originalLocalScale.x * scalemin)
                             {
-                                dragObject.transform.localScale = tempLocalScale * a;
+                                dragObject.transform.localScale = tempLocalScale * scale;
                             }
                         }
                     }
@@ -309,7 +309,7 @@ public class GesturesAction : MonoBehaviour
             CancelInvoke("UpdateCheckOnDraging");
             if (dragEnabled)
             {
-                float a = 1;
+                float scale = 1;
                 float ang = 1;
                 FingerGestures.Finger finger = gesture.Fingers[0];
                 if (gesture.Phase == ContinuousGesturePhase.Started)
@@ -347,18 +347,18 @@ public class GesturesAction : MonoBehaviour
                         {
                             if (gesture.TotalMove.y >= 0)
                             {
-                                a = gesture.TotalMove.y / 320 * API.scaleMax + 1;
-                                if (tempLocalScale.x * a <= originalLocalScale.x * API.scaleMax)
+                                scale = gesture.TotalMove.y / 320 * API.scaleMax + 1;
+                                if (tempLocalScale.x * scale <= originalLocalScale.x * API.scaleMax)
                                 {
-                                    dragObject.transform.localScale = tempLocalScale * a;
+                                    dragObject.transform.localScale = tempLocalScale * scale;
                                 }
                             }
                             if (gesture.TotalMove.y < 0)
                             {
-                                a = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
-                                if (tempLocalScale.x * a >= originalLocalScale.x * API.scaleMin)
+                                scale = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
+                                if (tempLocalScale.x * scale >= originalLocalScale.x * API.scaleMin)
                                 {
-                                    dragObject.transform.localScale = tempLocalScale * a;
+                                    dragObject.transform.localScale = tempLocalScale * scale;
                                 }
                             }
                         }

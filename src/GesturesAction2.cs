@@ -230,7 +230,7 @@ public class GesturesAction2 : MonoBehaviour
         CancelInvoke("UpdateCheckOnDraging");
         if (dragEnabled)
         {
-            float a = 1;
+            float scale = 1;
             float ang = 1;
             FingerGestures.Finger finger = gesture.Fingers[0];
 
@@ -274,19 +274,19 @@ public class GesturesAction2 : MonoBehaviour
                         if (gesture.TotalMove.y >= 0)
                         {
                             // This uses the same mapping as GesturesAction. With scaleMax 1.8, a
-                            // 160 px upward drag gives a = 1.9.
-                            a = gesture.TotalMove.y / 320 * API.scaleMax + 1;
-                            if (tempLocalScale.x * a <= originalLocalScale.x * API.scaleMax)
+                            // 160 px upward drag gives scale = 1.9.
+                            scale = gesture.TotalMove.y / 320 * API.scaleMax + 1;
+                            if (tempLocalScale.x * scale <= originalLocalScale.x * API.scaleMax)
                             {
-                                dragObject.transform.localScale = tempLocalScale * a;
+                                dragObject.transform.localScale = tempLocalScale * scale;
                             }
                         }
                         if (gesture.TotalMove.y < 0)
                         {
-                            a = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
-                            if (tempLocalScale.x * a >= originalLocalScale.x * API.scaleMin)
+                            scale = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
+                            if (tempLocalScale.x * scale >= originalLocalScale.x * API.scaleMin)
                             {
-                                dragObject.transform.localScale = tempLocalScale * a;
+                                dragObject.transform.localScale = tempLocalScale * scale;
                             }
                         }
                     }

@@ -180,7 +180,7 @@ public class GesturesActionMain : MonoBehaviour
         {
             return;
         }
-        float a = 1;
+        float angle = 1;
         FingerGestures.Finger finger = gesture.Fingers[0];
 
         if (gesture.Phase == ContinuousGesturePhase.Started)
@@ -197,8 +197,8 @@ public class GesturesActionMain : MonoBehaviour
                 // The last frame's DeltaMove.x, negated, becomes the release velocity for the
                 // momentum in Update. One turn takes 1200 px, so 180° needs 1200 px of drag.
                 VelocityA = -gesture.DeltaMove.x;
-                a = -gesture.DeltaMove.x / 1200 * 180;
-                List.transform.Rotate(new Vector3(0, a, 0));
+                angle = -gesture.DeltaMove.x / 1200 * 180;
+                List.transform.Rotate(new Vector3(0, angle, 0));
             }
         }
         else
