@@ -20,7 +20,7 @@ public class GesturesActionMain : MonoBehaviour
     bool dragEnd = false;
     Vector3 finalOffset;
     float VelocityA;
-    float magnitudeA;
+    float lastSpinTime;
     bool ZZ;
     bool FZ;
     private bool initCompeleted = false;
@@ -96,7 +96,7 @@ public class GesturesActionMain : MonoBehaviour
         // Momentum steps about every 10 ms of game time. Each step turns VelocityA/40 degrees and
         // moves VelocityA 1 toward zero. For example, 20 gives 0.5°, then 0.475°, and so on, about
         // 20 steps in all.
-        if (dragEnd && Time.time - magnitudeA > 0.01)
+        if (dragEnd && Time.time - lastSpinTime > 0.01)
         {
             List.transform.Rotate(new Vector3(0, VelocityA / 40, 0));
             if (VelocityA > 0)
@@ -109,7 +109,7 @@ public class GesturesActionMain : MonoBehaviour
                 FZ = true;
                 VelocityA += 1;
             }
-            magnitudeA = Time.time;
+            lastSpinTime = Time.time;
         }
 
     }
@@ -208,7 +208,7 @@ public class GesturesActionMain : MonoBehaviour
         // The spin starts only at Ended, so a cancelled drag leaves the carousel still.
         if (gesture.Phase == ContinuousGesturePhase.Ended)
         {
-            magnitudeA = Time.time;
+            lastSpinTime = Time.time;
             dragEnd = true;
         }
     }
