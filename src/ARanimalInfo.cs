@@ -10,7 +10,7 @@ public class ARanimalInfo : MonoBehaviour {
 	public GameObject animalNameInfo;
 	public UnityEngine.UI.Image AudioBtn;
 	public Sprite[] AudioBtn_Start;
-	private bool audioOFF;//声音是否开启
+	private bool audioOn;//声音是否开启
 	public static bool animalPlayIng;//动物是否有播放音效
 	private static AudioClip adiu = null;
 	private string LastAnimname;
@@ -19,7 +19,7 @@ public class ARanimalInfo : MonoBehaviour {
 	void Start () {
 		Messenger.AddListener<int>("JoystickButton3", JoystickButton3);
 		AudioBtn.sprite = AudioBtn_Start [1];
-		audioOFF = false;
+		audioOn = false;
 		AnimalPlay =animalNameInfo.GetComponent<AudioSource>();
 		Messenger.AddListener<string>("animalNameAR",animalName);	
 		Messenger.AddListener<string>("LastAnimname",OnLastAnimname);
@@ -132,9 +132,9 @@ public class ARanimalInfo : MonoBehaviour {
 		if (AnimalPlay == null)
 			yield break;
 		AnimalPlay.clip = adiu;
-		// The clip is assigned either way but plays only while audioOFF is true, that is, after
+		// The clip is assigned either way but plays only while audioOn is true, that is, after
 		// changeLanguage has switched narration on.
-		if (audioOFF) {
+		if (audioOn) {
 			animalPlayIng = true;
 			Messenger.Broadcast ("InfoAudio");
 			// "InfoAudio" listeners get until the end of the frame before playback starts.
@@ -155,10 +155,10 @@ public class ARanimalInfo : MonoBehaviour {
 			return;
 		// The first press turns narration on and loads the clip for animal_Name. The next press
 		// stops it and clears the clip.
-		if (audioOFF == false) {
+		if (audioOn == false) {
 			Messenger.Broadcast ("InfoAudio");
 			AudioBtn.sprite = AudioBtn_Start [0];
-			audioOFF = true;
+			audioOn = true;
 			AnimalPlay.Stop ();
 			if (Language.listLanguage [0] == "_en") {
 				API.LoadBundle("s_" + animal_Name + "_info_en", OnAudiO);
@@ -175,11 +175,11 @@ public class ARanimalInfo : MonoBehaviour {
 			else if (Language.listLanguage [0] == "_de") {
 				API.LoadBundle ("s_" + animal_Name + "_info_de", OnAudiO);
 			}
-		} else if (audioOFF == true) {
+		} else if (audioOn == true) {
 			animalPlayIng = false;
 			Messenger.Broadcast ("InfoAudioEnd");
 			AudioBtn.sprite = AudioBtn_Start [1];
-			audioOFF = false;
+			audioOn = false;
 			AnimalPlay.Stop ();
 			AnimalPlay.clip = null;
 		}
