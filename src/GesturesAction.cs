@@ -29,7 +29,7 @@ public class GesturesAction : MonoBehaviour
     /// </summary>
     float scaleMax = 1.8f;
     float scalemin = 0.6f;
-    bool off = true;
+    bool dragEnabled = true;
 
     ArrayList list = new ArrayList();
     void Start()
@@ -39,8 +39,8 @@ public class GesturesAction : MonoBehaviour
         animalModelDic = API.getAnimalModel();
         // These are index arrays into list, so Start must finish before GetAnimalSubscript or
         // GetAnimalSubscript2 can be called.
-        list4 = API.GetSpecialAnimal_animationTime();
-        list5 = API.GetSpecialAnimal_animationTime2();
+        specialAnimals = API.GetSpecialAnimal_animationTime();
+        specialAnimals2 = API.GetSpecialAnimal_animationTime2();
         SetModel();
         // Assumes OnTap runs first, since OnLoadedAnimalTouchSound reads currentAnimalGO and
         // currentSoundControl. It is removed in OnDestroy so the Messenger keeps no reference to a
@@ -162,15 +162,15 @@ public class GesturesAction : MonoBehaviour
             animalAnimation.CrossFadeQueued("defualt", 0.5f, QueueMode.PlayNow);
         else yield break;
     }
-    int[] list4;
-    int[] list5;
+    int[] specialAnimals;
+    int[] specialAnimals2;
     /// <summary>
-    /// True when AnimalName equals list[i] for one of the indexes in list4. An index of list.Count
+    /// True when AnimalName equals list[i] for one of the indexes in specialAnimals. An index of list.Count
     /// or more throws ArgumentOutOfRangeException.
     /// </summary>
     bool GetAnimalSubscript(string AnimalName)
     {
-        foreach (int i in list4)
+        foreach (int i in specialAnimals)
         {
             if (list[i].Equals(AnimalName)) { return true; }
         }
@@ -178,7 +178,7 @@ public class GesturesAction : MonoBehaviour
     }
     bool GetAnimalSubscript2(string AnimalName)
     {
-        foreach (int i in list5)
+        foreach (int i in specialAnimals2)
         {
             if (list[i].Equals(AnimalName)) { return true; }
         }
@@ -222,7 +222,7 @@ public class GesturesAction : MonoBehaviour
 
         if (!API.holographyMode)
         {
-            float a = 1;
+            float scale = 1;
             float ang = 1;
             FingerGestures.Finger finger = gesture.Fingers[0];
             if (gesture.Phase == ContinuousGesturePhase.Started)
@@ -272,25 +272,25 @@ public class GesturesAction : MonoBehaviour
                     {
                         // Scale is computed from TotalMove, counted from the drag start, and
                         // applied to tempLocalScale, the scale at drag start. This keeps it from
-                        // compounding frame by frame. Dragging up 320 px gives a = 1 + 1.8 = 2.8.
+                        // compounding frame by frame. Dragging up 320 px gives scale = 1 + 1.8 = 2.8.
                         // A step that would go past originalLocalScale × scaleMax is dropped, not
                         // clamped.
                         if (gesture.TotalMove.y >= 0)
                         {
-                            a = gesture.TotalMove.y / 320 * scaleMax + 1;
-                            if (tempLocalScale.x * a <= originalLocalScale.x * scaleMax)
+                            scale = gesture.TotalMove.y / 320 * scaleMax + 1;
+                            if (tempLocalScale.x * scale <= originalLocalScale.x * scaleMax)
                             {
-                                dragObject.transform.localScale = tempLocalScale * a;
+                                dragObject.transform.localScale = tempLocalScale * scale;
                             }
                         }
                         if (gesture.TotalMove.y < 0)
                         {
-                            // Dragging down 320 px gives a = 0.4. Steps that would go below
+                            // Dragging down 320 px gives scale = 0.4. Steps that would go below
                             // originalLocalScale × scalemin are dropped.
-                            a = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
-                            if (tempLocalScale.x * a >= originalLocalScale.x * scalemin)
+                            scale = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
+                            if (tempLocalScale.x * scale >= originalLocalScale.x * scalemin)
                             {
-                                dragObject.transform.localScale = tempLocalScale * a;
+                                dragObject.transform.localScale = tempLocalScale * scale;
                             }
                         }
                     }
@@ -307,9 +307,9 @@ public class GesturesAction : MonoBehaviour
             dragObject = API.currentModel;
             checkOnDraging = true;
             CancelInvoke("UpdateCheckOnDraging");
-            if (off)
+            if (dragEnabled)
             {
-                float a = 1;
+                float scale = 1;
                 float ang = 1;
                 FingerGestures.Finger finger = gesture.Fingers[0];
                 if (gesture.Phase == ContinuousGesturePhase.Started)
@@ -347,18 +347,18 @@ public class GesturesAction : MonoBehaviour
                         {
                             if (gesture.TotalMove.y >= 0)
                             {
-                                a = gesture.TotalMove.y / 320 * API.scaleMax + 1;
-                                if (tempLocalScale.x * a <= originalLocalScale.x * API.scaleMax)
+                                scale = gesture.TotalMove.y / 320 * API.scaleMax + 1;
+                                if (tempLocalScale.x * scale <= originalLocalScale.x * API.scaleMax)
                                 {
-                                    dragObject.transform.localScale = tempLocalScale * a;
+                                    dragObject.transform.localScale = tempLocalScale * scale;
                                 }
                             }
                             if (gesture.TotalMove.y < 0)
                             {
-                                a = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
-                                if (tempLocalScale.x * a >= originalLocalScale.x * API.scaleMin)
+                                scale = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
+                                if (tempLocalScale.x * scale >= originalLocalScale.x * API.scaleMin)
                                 {
-                                    dragObject.transform.localScale = tempLocalScale * a;
+                                    dragObject.transform.localScale = tempLocalScale * scale;
                                 }
                             }
                         }

@@ -18,16 +18,16 @@ public class GesturesAction2 : MonoBehaviour
     private GameObject dragObject;
     public static bool checkOnDraging = false;
     public GameObject model;
-    bool off = true;
+    bool dragEnabled = true;
     ArrayList list = new ArrayList();
     void Start()
     {
         animalModelDic = API.getAnimalModel();
-        list4 = API.GetSpecialAnimal_animationTime();
-        list5 = API.GetSpecialAnimal_animationTime2();
+        specialAnimals = API.GetSpecialAnimal_animationTime();
+        specialAnimals2 = API.GetSpecialAnimal_animationTime2();
         SetModel();
         // OffDrag(true) turns drag handling off and OffDrag(false) turns it back on. The field is
-        // named off, but true means drags are active.
+        // dragEnabled, true while drags are active.
         Messenger.AddListener<bool>("OffDrag", OffDrag);
         Messenger.AddListener("OnLoadedAnimalTouchSound", OnLoadedAnimalTouchSound);
     }
@@ -49,10 +49,10 @@ public class GesturesAction2 : MonoBehaviour
     {
         if (open)
         {
-            off = false;
+            dragEnabled = false;
         }
         else
-            off = true;
+            dragEnabled = true;
     }
 
     void OnTap(TapGesture gesture)
@@ -138,11 +138,11 @@ public class GesturesAction2 : MonoBehaviour
         else yield break;
     }
 
-    int[] list4;
-    int[] list5;
+    int[] specialAnimals;
+    int[] specialAnimals2;
     bool GetAnimalSubscript(string AnimalName)
     {
-        foreach (int i in list4)
+        foreach (int i in specialAnimals)
         {
             if (list[i].Equals(AnimalName))
             {
@@ -153,7 +153,7 @@ public class GesturesAction2 : MonoBehaviour
     }
     bool GetAnimalSubscript2(string AnimalName)
     {
-        foreach (int i in list5)
+        foreach (int i in specialAnimals2)
         {
             if (list[i].Equals(AnimalName))
             {
@@ -224,13 +224,13 @@ public class GesturesAction2 : MonoBehaviour
         // API.scaleMin act as absolute scales.
         dragObject = model.transform.GetChild(0).gameObject;
 
-        // The flag and its timer are set even when off is false, so they report drag activity even
+        // The flag and its timer are set even when dragEnabled is false, so they report drag activity even
         // while drags are switched off.
         checkOnDraging = true;
         CancelInvoke("UpdateCheckOnDraging");
-        if (off)
+        if (dragEnabled)
         {
-            float a = 1;
+            float scale = 1;
             float ang = 1;
             FingerGestures.Finger finger = gesture.Fingers[0];
 
@@ -274,19 +274,19 @@ public class GesturesAction2 : MonoBehaviour
                         if (gesture.TotalMove.y >= 0)
                         {
                             // This uses the same mapping as GesturesAction. With scaleMax 1.8, a
-                            // 160 px upward drag gives a = 1.9.
-                            a = gesture.TotalMove.y / 320 * API.scaleMax + 1;
-                            if (tempLocalScale.x * a <= originalLocalScale.x * API.scaleMax)
+                            // 160 px upward drag gives scale = 1.9.
+                            scale = gesture.TotalMove.y / 320 * API.scaleMax + 1;
+                            if (tempLocalScale.x * scale <= originalLocalScale.x * API.scaleMax)
                             {
-                                dragObject.transform.localScale = tempLocalScale * a;
+                                dragObject.transform.localScale = tempLocalScale * scale;
                             }
                         }
                         if (gesture.TotalMove.y < 0)
                         {
-                            a = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
-                            if (tempLocalScale.x * a >= originalLocalScale.x * API.scaleMin)
+                            scale = 1 - (-gesture.TotalMove.y / 320 * 0.6f);
+                            if (tempLocalScale.x * scale >= originalLocalScale.x * API.scaleMin)
                             {
-                                dragObject.transform.localScale = tempLocalScale * a;
+                                dragObject.transform.localScale = tempLocalScale * scale;
                             }
                         }
                     }
