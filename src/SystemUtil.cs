@@ -117,10 +117,8 @@ public class SystemUtil : MonoBehaviour {
 
     public static float GetTotalMem()
     {
-        float num = 0;
         // SystemInfo.systemMemorySize is already in megabytes and needs no Android call.
-        num = SystemInfo.systemMemorySize;
-        return num;
+        return SystemInfo.systemMemorySize;
     }
 
     public static string GetPhoneIMEI()
