@@ -271,11 +271,11 @@ public class Home : MonoBehaviour
 
     void PlayModels()
     {
-        if (nowTime > 9)
+        if (modelIndex > 9)
         {
-            nowTime = 0;
+            modelIndex = 0;
         }
-        GetModel(models[nowTime++]);
+        GetModel(models[modelIndex++]);
 
     }
 
@@ -343,7 +343,7 @@ public class Home : MonoBehaviour
         }
         Invoke("PlayModels", 6f);
     }
-    int nowTime = 0;
+    int modelIndex = 0;
 
 
     float touchTime = 0;

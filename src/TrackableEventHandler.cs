@@ -893,15 +893,15 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
     /// </summary>
     public void SetLayer(Transform layerTr, int layer)
     {
-        foreach (Transform _layer in layerTr)
+        foreach (Transform child in layerTr)
         {
-            if (_layer.gameObject.layer != 8)
+            if (child.gameObject.layer != 8)
             {
-                _layer.gameObject.layer = layer;
+                child.gameObject.layer = layer;
             }
-            if (_layer.childCount > 0)
+            if (child.childCount > 0)
             {
-                SetLayer(_layer, layer);
+                SetLayer(child, layer);
             }
         }
     }
