@@ -70,24 +70,24 @@ public class Hunter : MonoBehaviour
 				if(state.clip.name=="attack"){
 
 					// 动画事件的定义
-					AnimationEvent evt2 = new AnimationEvent();
+					AnimationEvent evt = new AnimationEvent();
 
-					evt2.functionName ="OnAttackAnimationEnd";
+					evt.functionName ="OnAttackAnimationEnd";
 
-					evt2.floatParameter=state.clip.length;
+					evt.floatParameter=state.clip.length;
 
 					//启用攻击动画事件
-					mAnimation.GetClip("attack").AddEvent(evt2);
+					mAnimation.GetClip("attack").AddEvent(evt);
 				}else if(state.clip.name=="finish"){
 
 					// 动画事件的定义
-					AnimationEvent evt2 = new AnimationEvent();
+					AnimationEvent evt = new AnimationEvent();
 					
-					evt2.functionName ="OnFinishAnimationEnd";
+					evt.functionName ="OnFinishAnimationEnd";
 					
-					evt2.floatParameter=state.clip.length;
+					evt.floatParameter=state.clip.length;
 
-					mAnimation.GetClip("finish").AddEvent(evt2);
+					mAnimation.GetClip("finish").AddEvent(evt);
 				}
 			}
 

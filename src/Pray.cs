@@ -55,8 +55,8 @@ public class Pray : MonoBehaviour
         temp.transform.position = transform.position;
         temp.transform.eulerAngles = transform.eulerAngles;
         temp.transform.LookAt(hunterTF);
-        Vector3 originalEulerAngles = new Vector3(0, temp.transform.localEulerAngles.y + 180, 0);
-        LeanTween.rotateLocal(gameObject, originalEulerAngles, 0.3f);
+        Vector3 awayEulerAngles = new Vector3(0, temp.transform.localEulerAngles.y + 180, 0);
+        LeanTween.rotateLocal(gameObject, awayEulerAngles, 0.3f);
         if (mAnimation != null)
         {
             mAnimation.GetClip("run").wrapMode = WrapMode.Loop;
