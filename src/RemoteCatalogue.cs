@@ -44,7 +44,16 @@ public class RemoteCatalogue : MonoBehaviour {
             API.Log("上");
             // Up from row 2+ moves one row; from the top row it wraps to the same column in the
             // bottom row.
-            if (Index >= 5)
+            // In trial the one row of five wraps onto itself: Up and Down keep the highlighted
+            // icon (the first if none is) and don't scroll.
+            if (Viewer.isTrial)
+            {
+                if (Index == -1)
+                {
+                    Index = 0;
+                }
+            }
+            else if (Index >= 5)
             {
                 Index = Index - 5;
                 nn--;
@@ -100,7 +109,7 @@ public class RemoteCatalogue : MonoBehaviour {
                 {
                     Index = 0;
                 }
-                else
+                else if (!Viewer.isTrial)
                 {
                     Index = Index + 5;
                     nn++;

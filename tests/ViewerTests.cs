@@ -47,13 +47,14 @@ public class ViewerTests
         float height = 0;
         string output = game.Do(ToViewer + "\nclick Canvas/MainUI/Catalogue\nrun 0.1\nshow Canvas/CataloguePanel/Grid")
             .Then(() => height = Get(game, Find(game, "Canvas/CataloguePanel/Grid"), "UnityEngine.RectTransform").sizeDelta.y)
-            .Do("click Canvas/CataloguePanel/Grid/camel\nrun 1\nclick Canvas/MainUI/Catalogue\nkey RightArrow\nkey RightArrow\nkey JoystickButton0\nrun 1\nclick Canvas/MainUI/Catalogue\nkey Menu\nrun 1\nclick Canvas/Menu_en/viewer\nrun 1\nclick Canvas/MainUI/Catalogue\nshow Canvas/CataloguePanel").Run();
+            .Do("click Canvas/CataloguePanel/Grid/camel\nrun 1\nclick Canvas/MainUI/Catalogue\nkey RightArrow\nkey RightArrow\nkey JoystickButton0\nrun 1\nclick Canvas/MainUI/Catalogue\nkey Menu\nrun 1\nclick Canvas/Menu_en/viewer\nrun 1\nclick Canvas/MainUI/Catalogue\nshow Canvas/CataloguePanel\nkey DownArrow\nkey DownArrow\nkey UpArrow\nkey RightArrow\nkey JoystickButton0\nrun 1").Run();
         Assert.Contains("Grid active\n  elephant active sprite=\n    ImageBg(Clone) inactive\n  walrus active", output);
         Assert.Contains("  eagle active sprite=\n    ImageBg(Clone) inactive\n", output);
         Assert.Equal(398f, height);
-        Assert.Equal(new[] { "elephant", "camel", "walrus", "elephant" }, NameSounds(output));
+        Assert.Equal(new[] { "elephant", "camel", "walrus", "elephant", "walrus" }, NameSounds(output));
         Assert.Contains("scene loading\nscene home\n", output);
         Assert.Contains("\nCataloguePanel active\n", output);
+        Assert.DoesNotContain("exception", output);
     }
 
     [Fact]
